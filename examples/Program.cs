@@ -1,0 +1,23 @@
+using System;
+
+namespace Examples
+{
+    /// <summary>
+    /// ライブラリごとの短い例。第1引数で選ぶ: coords, cost, exif FILE.jpg
+    /// </summary>
+    static class Program
+    {
+        static int Main(string[] args)
+        {
+            switch (args.Length > 0 ? args[0] : "")
+            {
+                case "coords": return CoordsExample.Run();
+                case "cost": return CostExample.Run(args);
+                case "exif": return ExifExample.Run(args);
+                default:
+                    Console.Error.WriteLine("usage: Examples.exe coords | cost [d c b a [years]] | exif FILE.jpg");
+                    return 2;
+            }
+        }
+    }
+}
