@@ -7,6 +7,7 @@ namespace Examples
     /// </summary>
     static class Program
     {
+        [STAThread]
         static int Main(string[] args)
         {
             switch (args.Length > 0 ? args[0] : "")
@@ -14,8 +15,9 @@ namespace Examples
                 case "coords": return CoordsExample.Run();
                 case "cost": return CostExample.Run(args);
                 case "exif": return ExifExample.Run(args);
+                case "parts": return PartsExample.Run();
                 default:
-                    Console.Error.WriteLine("usage: Examples.exe coords | cost [d c b a [years]] | exif FILE.jpg");
+                    Console.Error.WriteLine("usage: Examples.exe coords | cost [d c b a [years]] | exif FILE.jpg | parts");
                     return 2;
             }
         }

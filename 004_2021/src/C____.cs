@@ -563,7 +563,7 @@ namespace PartsEngine
 			}
 		}
 
-		public void 描画する(Graphics grfx, List<PointF> a前の格点, List<PointF> a今の格点)
+		public void 描画する(Graphics grfx, List<PointF> a前の格点, List<PointF> a今の格点 = null)
 		{
 			// 動作を確認する
 			E部品動作 e部品動作 = E部品動作.e動作なし;
