@@ -16,8 +16,9 @@ namespace Examples
                 case "cost": return CostExample.Run(args);
                 case "exif": return ExifExample.Run(args);
                 case "parts": return PartsExample.Run();
+                case "excel": return ExcelExample.Run(args);
                 default:
-                    Console.Error.WriteLine("usage: Examples.exe coords | cost [d c b a [years]] | exif FILE.jpg | parts");
+                    Console.Error.WriteLine("usage: Examples.exe coords | cost [d c b a [years]] | exif FILE.jpg | parts | excel BOOK.xlsx");
                     return 2;
             }
         }

@@ -1002,26 +1002,18 @@ namespace ExcelIO
             {
                 return false;
             }
-            int nR = nRLRow - nLURow + 1;
-            int nC = nRLCol - nLUCol + 1;
-
             Excel._Worksheet pSheet = (Excel.Worksheet)(m_pBook.ActiveSheet);
             int i1 = 0;
-            for (int i = nLURow; i < nR; i++)
+            for (int i = nLURow; i <= nRLRow && i1 < raRangeText.Count; i++)
             {
-                for (int j1 = nLUCol; j1 < nC; j1++)
+                for (int j1 = nLUCol; j1 <= nRLCol && j1 - nLUCol < raRangeText[i1].m_aLine.Count; j1++)
                 {
                     Excel.Range pRange = pSheet.Cells;
-                    pRange[i, j1] = raRangeText[i1];
+                    pRange[i, j1] = raRangeText[i1].m_aLine[j1 - nLUCol];
                     //釋放空間
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(pRange);
-
-                    i1 += 1;
-                    if (raRangeText[i1] == null)
-                    {
-                        break;
-                    }
                 }
+                i1 += 1;
             }
 
             //釋放空間
