@@ -125,10 +125,8 @@ namespace ExcelIO
 		{
 			try
 			{
-				Sheets pSheets = m_pBook.Worksheets;
-				Worksheet pSheet = (Worksheet)pSheets.get_Item(oIndex);
+				Worksheet pSheet = _getWorksheet(oIndex);
 				((_Worksheet)pSheet).Activate();
-				Marshal.ReleaseComObject(pSheets);
 				if (m_pSheet != null)
 				{
 					Marshal.ReleaseComObject(m_pSheet);
@@ -145,6 +143,15 @@ namespace ExcelIO
 			}
 		}
 
+		// ブックのシートを名前か番号（1～）で取得する
+		private Worksheet _getWorksheet(object oIndex)
+		{
+			Sheets pSheets = m_pBook.Worksheets;
+			Worksheet pSheet = (Worksheet)pSheets.get_Item(oIndex);
+			Marshal.ReleaseComObject(pSheets);
+			return pSheet;
+		}
+
 		// アクティブシートの名前
 		public string GetSheetName()
 		{
@@ -159,8 +166,7 @@ namespace ExcelIO
 		{
 			try
 			{
-				Sheets pSheets = m_pBook.Worksheets;
-				Worksheet pOrgSheet = (Worksheet)pSheets.get_Item(sOrgSheetName);
+				Worksheet pOrgSheet = _getWorksheet(sOrgSheetName);
 				if (nPosition < 0)
 				{
 					pOrgSheet.Copy(pOrgSheet, Type.Missing);
@@ -174,7 +180,6 @@ namespace ExcelIO
 				pNewSheet.Name = sNewSheetName;
 				Marshal.ReleaseComObject(pNewSheet);
 				Marshal.ReleaseComObject(pOrgSheet);
-				Marshal.ReleaseComObject(pSheets);
 				return true;
 			}
 			catch (Exception e)
@@ -191,8 +196,7 @@ namespace ExcelIO
 		{
 			try
 			{
-				Sheets pSheets = m_pBook.Worksheets;
-				Worksheet pSheet = (Worksheet)pSheets.get_Item(sSheetName);
+				Worksheet pSheet = _getWorksheet(sSheetName);
 				if (bProtect)
 				{
 					pSheet.Protect(sPassword);
@@ -202,7 +206,6 @@ namespace ExcelIO
 					pSheet.Unprotect(sPassword);
 				}
 				Marshal.ReleaseComObject(pSheet);
-				Marshal.ReleaseComObject(pSheets);
 				return true;
 			}
 			catch (Exception e)
