@@ -590,6 +590,7 @@ namespace ExcelIO
 					{
 						// 名前定義に値を設定
 						pName.RefersTo = sRange;
+						bRet = true;
 			
 						Marshal.ReleaseComObject(pName);
 						break;
@@ -626,6 +627,7 @@ namespace ExcelIO
 				pNames.Add(sName, sRange, Type.Missing, Type.Missing,
 					Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
 					Type.Missing, Type.Missing);
+				bRet = true;
 			}
 			catch (Exception e)
 			{
