@@ -35,10 +35,10 @@ namespace Tests
             new object[] { "AnchorL", (Func<string, string, List<Coord>>)((m, b) => MakeAnchorL.getCoords(m, b, 2)), "B1M01(225,485) B1M02(575,465)" },
             new object[] { "KouyaitaB", (Func<string, string, List<Coord>>)((m, b) => MakeKouyaitaB.getCoords(m, b, 2)), "B1M01(225,485) B1M02(575,465)" },
             new object[] { "SanbashiE", (Func<string, string, List<Coord>>)((m, b) => MakeSanbashiE.getCoords(m, b, 3)), "B1M01(400,350) B1M02(400,250) B1M03(400,150)" },
-            new object[] { "Apron", (Func<string, string, List<Coord>>)((m, b) => MakeApron.getCoords(m, b, 2, 2)), "B1M11(250,362) B1M12(250,487) B1M21(550,362) B1M22(550,487)" },
+            new object[] { "Apron", (Func<string, string, List<Coord>>)((m, b) => MakeApron.getCoords(m, b, 2, 2)), "B1M0101(250,362) B1M0102(250,487) B1M0201(550,362) B1M0202(550,487)" },
             new object[] { "KouyaitaE", (Func<string, string, List<Coord>>)((m, b) => MakeKouyaitaE.getCoords(m, b, 3, 2)), "B1M101(100,316) B1M102(100,183) B1M201(400,316) B1M202(400,183) B1M301(700,316) B1M302(700,183)" },
-            new object[] { "Pile", (Func<string, string, List<Coord>>)((m, b) => MakePile.getCoords(m, b, 2, 2, "1,0,0,1", new OutsideBeam(0))), "B1M11(250,175) B1M22(550,425)" },
-            new object[] { "Pile外周梁", (Func<string, string, List<Coord>>)((m, b) => MakePile.getCoords(m, b, 2, 2, "1,0,0,0", new OutsideBeam(false, true, true, false))), "B1M11(283,203)" },
+            new object[] { "Pile", (Func<string, string, List<Coord>>)((m, b) => MakePile.getCoords(m, b, 2, 2, "1,0,0,1", new OutsideBeam(0))), "B1M0101(250,175) B1M0202(550,425)" },
+            new object[] { "Pile外周梁", (Func<string, string, List<Coord>>)((m, b) => MakePile.getCoords(m, b, 2, 2, "1,0,0,0", new OutsideBeam(false, true, true, false))), "B1M0101(283,203)" },
             new object[] { "UpperLスラブ", (Func<string, string, List<Coord>>)((m, b) => MakeUpperL.getCoords(MakeUpperL.BUI_SLAB, m, b, 1, 1, "1,1,0,1", new OutsideBeam(0))), "B1M0101(100,50) B1M0201(700,50) B1M0202(700,550)" },
             new object[] { "UpperLスラブ補正", (Func<string, string, List<Coord>>)((m, b) => MakeUpperL.getCoords(MakeUpperL.BUI_SLAB, m, b, 1, 1, "1,0,0,1", new OutsideBeam(0), true)), "B1M0101(184,120) B1M0202(616,480)" },
             new object[] { "UpperLハンチ", (Func<string, string, List<Coord>>)((m, b) => MakeUpperL.getCoords(MakeUpperL.BUI_HAUNCH, m, b, 1, 1, "1,1,1,1", new OutsideBeam(0))), "B1M0102(100,300) B1M0201(400,50) B1M0203(400,550) B1M0302(700,300)" },
@@ -55,6 +55,14 @@ namespace Tests
             Assert.Null(make(null, "B1"));
             Assert.Null(make("M", null));
             Assert.NotNull(name);
+        }
+
+        [Fact]
+        public void 杭の要素名は分割数が10以上でも重ならない()
+        {
+            string checks = string.Join(",", Enumerable.Repeat("1", 11 * 12));
+            List<Coord> coords = MakePile.getCoords("M", "B", 11, 12, checks, new OutsideBeam(0));
+            Assert.Equal(11 * 12, coords.Select(c => c.Name).Distinct().Count());
         }
 
         [Fact]

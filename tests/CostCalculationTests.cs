@@ -32,6 +32,15 @@ namespace Tests
         }
 
         [Fact]
+        public void 遷移確率の探索は細かい段でも探索区間の中で続き1まで誤差が減り続けても値を返す()
+        {
+            // 粗い段で最小の 0.4 の前後 0.3～0.5 を探し、次の段では始点 0.3 の直後に最小がある
+            Assert.InRange(Calculate.GetMoveProbability(new DamageRatio(1, 0, 0, 0), 12, new DamageRatio(0.2, 0.28, 0.16, 0.36)), 0.3, 0.5);
+            // 粗い段では 1.0 まで誤差が減り続け、最小は 0.9～1.0 の間にある
+            Assert.InRange(Calculate.GetMoveProbability(new DamageRatio(1, 0, 0, 0), 10, new DamageRatio(0, 0, 0.1, 0.9)), 0.94, 0.95);
+        }
+
+        [Fact]
         public void 劣化推計は年ごとに割合を保ったまま劣化側へ移る()
         {
             DamageRatio[] ratios = Calculate.GetDamageRatios(new DamageRatio(0.7, 0.3, 0, 0), 10, 0.2);

@@ -29,8 +29,8 @@ namespace Tests
         {
             Assert.Equal("AB12", excel.getCellAddressName(28, 12));
             Assert.Equal("B3:D7", excel.GetRangeAddress(2, 4, 3, 7));
-            Assert.Equal("集計!B3:D7", excel.GetRangeAddress("集計", 2, 4, 3, 7));
-            Assert.Equal("=集計!R3C2:R7C4", excel.GetChartRangeAddress("集計", 2, 4, 3, 7));
+            Assert.Equal("'集計'!B3:D7", excel.GetRangeAddress("集計", 2, 4, 3, 7));
+            Assert.Equal("='集計'!R3C2:R7C4", excel.GetChartRangeAddress("集計", 2, 4, 3, 7));
         }
 
         [Fact]

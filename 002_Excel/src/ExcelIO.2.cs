@@ -27,6 +27,7 @@ namespace ExcelIO
       Excel.Worksheet pSheet ;
       pSheet= (Excel.Worksheet)m_pBook.ActiveSheet;
       Excel.Range pRange = pSheet.get_Range(stCell);
+      DeleteValidation(nCol, nRow);		//入力規則のないセルでも変更できるよう、既定の入力規則を作る
       Excel.Validation pValid = pRange.Validation ;
 
       //エラー種類
@@ -128,6 +129,7 @@ namespace ExcelIO
 
       pSheet= (Excel.Worksheet)m_pBook.ActiveSheet;
       Excel.Range pRange = pSheet.get_Range(stCell);
+      DeleteValidation(nCol, nRow);		//入力規則のないセルでも変更できるよう、既定の入力規則を作る
       Excel.Validation pValid = pRange.Validation ;
 
 
@@ -359,7 +361,7 @@ namespace ExcelIO
       {
         int[]		arrayBorder	=  
           ( nBorder==0 ) ? 
-          new int[]{ 1, 2, 3, 4, 7, 8 } :
+          new int[]{ 1, 2, 3, 4, 5, 6 } :
           new int[]{ 1, 2, 3, 4 };
 
         for( int i=0;i<arrayBorder.Length ;i++ )
@@ -509,6 +511,7 @@ namespace ExcelIO
         Image image					= Image.FromStream(stream);
         sizeHeight					= image.Height;
         sizeWidth						= image.Width;
+        image.Dispose();
       }
 
       double			nRatioX			= 1;
@@ -855,6 +858,7 @@ namespace ExcelIO
                          Clipboard.Clear();
                          System.Runtime.InteropServices.Marshal.ReleaseComObject(pNewShapeChecker);
                          pInsertPointRange.Select();
+            System.Runtime.InteropServices.Marshal.ReleaseComObject(pShapeChecker);
             break;
           }
           System.Runtime.InteropServices.Marshal.ReleaseComObject(pShapeChecker);

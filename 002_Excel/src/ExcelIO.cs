@@ -124,17 +124,19 @@ namespace ExcelIO
 
             Excel.Range pCopyRange = (Excel.Range)m_pSheet.get_Range(sCopyRange);
             Excel.Range pPasteRange = (Excel.Range)m_pSheet.get_Range(sPasteRange);
+            bool bRet = true;
             try
             {
                 pCopyRange.Copy(pPasteRange);
             }
             catch (Exception e)
             {
+                bRet = false;
             }
 
             System.Runtime.InteropServices.Marshal.ReleaseComObject(pPasteRange);
             System.Runtime.InteropServices.Marshal.ReleaseComObject(pCopyRange);
-            return true;
+            return bRet;
         }
 
         /// <sumamry<
@@ -688,8 +690,8 @@ namespace ExcelIO
 
             switch (nAlign)
             {
-                case 0://xlGeneral
-                    pRange.VerticalAlignment = Excel.Constants.xlGeneral;
+                case 0://xlBottom(기본)
+                    pRange.VerticalAlignment = Excel.Constants.xlBottom;
                     break;
                 case 4://xlTop
                     pRange.VerticalAlignment = (Excel.Constants.xlTop);
@@ -822,7 +824,8 @@ namespace ExcelIO
 
             try
             {
-                pValidation.Modify(Excel.XlDVType.xlValidateList, Excel.XlDVAlertStyle.xlValidAlertStop, Excel.XlFormatConditionOperator.xlBetween, sRange, Type.Missing);
+                pValidation.Delete();
+                pValidation.Add(Excel.XlDVType.xlValidateList, Excel.XlDVAlertStyle.xlValidAlertStop, Excel.XlFormatConditionOperator.xlBetween, sRange, Type.Missing);
             }
             catch (Exception e)
             {
@@ -846,7 +849,8 @@ namespace ExcelIO
 
             try
             {
-                pValisation.Modify(Excel.XlDVType.xlValidateList, nActStyle, Excel.XlFormatConditionOperator.xlBetween, szTemp, Type.Missing);
+                pValisation.Delete();
+                pValisation.Add(Excel.XlDVType.xlValidateList, nActStyle, Excel.XlFormatConditionOperator.xlBetween, szTemp, Type.Missing);
 
                 pValisation.ShowError = bShowError;
                 pValisation.ErrorMessage = szErrorMessage;
@@ -880,7 +884,8 @@ namespace ExcelIO
             try
             {
                 
-                    pValidation.Modify(Excel.XlDVType.xlValidateList, eStyle, Excel.XlFormatConditionOperator.xlBetween, sRange, Type.Missing);
+                    pValidation.Delete();
+                    pValidation.Add(Excel.XlDVType.xlValidateList, eStyle, Excel.XlFormatConditionOperator.xlBetween, sRange, Type.Missing);
 
                     pValidation.ShowError = bShowError;
                     pValidation.ErrorMessage = szErrorMessage;

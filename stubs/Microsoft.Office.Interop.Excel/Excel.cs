@@ -132,6 +132,7 @@ namespace Microsoft.Office.Interop.Excel
     public interface Characters
     {
         Font Font { get; }
+        string Text { get; set; }
     }
 
     public interface Interior
@@ -218,12 +219,18 @@ namespace Microsoft.Office.Interop.Excel
         MsoShapeType Type { get; }
         MsoAutoShapeType AutoShapeType { get; set; }
         LineFormat Line { get; }
+        TextFrame TextFrame { get; }
         void Select([Optional] object Replace);
         void ScaleWidth(float Factor, MsoTriState RelativeToOriginalSize, [Optional] object Scale);
         void ScaleHeight(float Factor, MsoTriState RelativeToOriginalSize, [Optional] object Scale);
         void IncrementLeft(float Increment);
         void IncrementTop(float Increment);
         void Cut();
+    }
+
+    public interface TextFrame
+    {
+        Characters Characters([Optional] object Start, [Optional] object Length);
     }
 
     public interface LineFormat
@@ -323,6 +330,7 @@ namespace Microsoft.Office.Interop.Excel
         Legend Legend { get; }
         object SeriesCollection([Optional] object Index);
         object Axes([Optional] object Type, XlAxisGroup AxisGroup = XlAxisGroup.xlPrimary);
+        void Activate();
     }
 
     public interface ChartTitle

@@ -80,6 +80,9 @@ namespace Fennorio.CoordCreate
                             x = COORD_E.X - 50;
                         }
                         break;
+                    default:
+                        x = COORD_S.X + 50 + ((COORD_E.X - COORD_S.X - 100) * idxX / (gridX - 1));
+                        break;
                 }
                 for (int idxY = 0; idxY < gridY; idxY++)
                 {

@@ -121,7 +121,7 @@ namespace Fennorio.CoordCreate
                 return string.Empty;
             }
 
-            return string.Format("{0}{1}{2:d}{3:d}", blockNo, buzaiMark, idxX + 1, idxY + 1);
+            return string.Format("{0}{1}{2:d2}{3:d2}", blockNo, buzaiMark, idxX + 1, idxY + 1);
         }
 
         /// <summary>

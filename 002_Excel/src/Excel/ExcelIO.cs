@@ -236,7 +236,7 @@ namespace ExcelIO
             Excel.Range pRange = pSheet.get_Range(strAddr, Type.Missing);
 
             Excel.Range pRE = pRange.EntireRow;
-            pRE.Hidden = bVisible;
+            pRE.Hidden = !bVisible;
 
             //釋放空間
             System.Runtime.InteropServices.Marshal.ReleaseComObject(pRE);
@@ -257,7 +257,7 @@ namespace ExcelIO
             Excel.Range pRange = pSheet.get_Range(strAddr, Type.Missing);
 
             Excel.Range pRE = pRange.EntireRow;
-            pRE.Hidden = bVisible;
+            pRE.Hidden = !bVisible;
 
             //釋放空間
             System.Runtime.InteropServices.Marshal.ReleaseComObject(pRE);
@@ -282,7 +282,7 @@ namespace ExcelIO
             Excel.Range pRange = pSheet.get_Range(strAddr, Type.Missing);
 
             Excel.Range pRE = pRange.EntireColumn;
-            pRE.Hidden = bVisible;
+            pRE.Hidden = !bVisible;
 
             //釋放空間
             System.Runtime.InteropServices.Marshal.ReleaseComObject(pRE);
@@ -300,7 +300,7 @@ namespace ExcelIO
             Excel.Range pRange = pSheet.get_Range(strAddr, Type.Missing);
 
             Excel.Range pRE = pRange.EntireColumn;
-            pRE.Hidden = bVisible;
+            pRE.Hidden = !bVisible;
 
             //釋放空間
             System.Runtime.InteropServices.Marshal.ReleaseComObject(pRE);
@@ -338,7 +338,12 @@ namespace ExcelIO
         {
             string stA1 = getCellAddressName(nCol, nRow);
             Excel._Worksheet pSheet = (Excel.Worksheet)(m_pBook.ActiveSheet);
-            pSheet.get_Range(stA1, stA1).MergeCells = false;
+            Excel.Range pRange = pSheet.get_Range(stA1, stA1);
+            pRange.MergeCells = false;
+
+            //釋放空間
+            System.Runtime.InteropServices.Marshal.ReleaseComObject(pRange);
+            System.Runtime.InteropServices.Marshal.ReleaseComObject(pSheet);
         }
 
         /// <summary>
@@ -400,9 +405,11 @@ namespace ExcelIO
             for (int i = (int)nFirstCol; i <= nEndCol; i++)
             {
                 Excel.Range pRange = pSheet.Cells;
-                string sText = Convert.ToString(pRange[nRow, i]);
+                Excel.Range pCell = (Excel.Range)pRange[nRow, i];
+                string sText = Convert.ToString(pCell.Text);
                 asText.Add(sText);
                 //釋放空間
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(pCell);
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(pRange);
             }
 
@@ -430,9 +437,11 @@ namespace ExcelIO
             for (int i = (int)nFirstRow; i <= nEndRow; i++)
             {
                 Excel.Range pRange = pSheet.Cells;
-                string sText = Convert.ToString(pRange[i, nCol]);
+                Excel.Range pCell = (Excel.Range)pRange[i, nCol];
+                string sText = Convert.ToString(pCell.Text);
                 asText.Add(sText);
                 //釋放空間
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(pCell);
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(pRange);
             }
 

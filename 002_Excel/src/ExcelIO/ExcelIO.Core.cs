@@ -75,13 +75,20 @@ namespace ExcelIO
 		{
 			try
 			{
-				if (m_pBook != null)
+				try
 				{
-					m_pBook.Close(bSave, Type.Missing, Type.Missing);
+					if (m_pBook != null)
+					{
+						m_pBook.Close(bSave, Type.Missing, Type.Missing);
+					}
 				}
-				if (m_pExcelApp != null)
+				finally
 				{
-					m_pExcelApp.Quit();
+					// ブックを閉じられなくても Excel は終了する
+					if (m_pExcelApp != null)
+					{
+						m_pExcelApp.Quit();
+					}
 				}
 			}
 			catch (Exception e)

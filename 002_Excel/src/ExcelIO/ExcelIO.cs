@@ -285,6 +285,7 @@ namespace ExcelIO
  #if LOG
 				PrintException(MethodBase.GetCurrentMethod().Name, e);
 #endif
+				return false;
 			}
 
 			return true;
@@ -800,7 +801,7 @@ namespace ExcelIO
 		)
 		{
 			String ret = this.GetRangeAddress(nColFrom,  nColTo, nRowFrom , nRowTo);
-			ret = szSheetName + "!" + ret;
+			ret = "'" + szSheetName + "'!" + ret;
 			return ret;
 		}
 			//グラフセル範囲を返すmethod
@@ -813,7 +814,7 @@ namespace ExcelIO
 		)
 		{
 			// R1C1スタイルでアドレスを作成
-			String ret = "=" + szSheetName + "!";
+			String ret = "='" + szSheetName + "'!";
 			ret += "R" + nRowFrom + "C" + nColFrom;
 			ret += ":";
 			ret += "R" + nRowTo + "C" + nColTo;

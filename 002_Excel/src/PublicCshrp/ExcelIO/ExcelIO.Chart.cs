@@ -119,6 +119,13 @@ namespace ExcelIO {
                 System.Convert.ToSingle(pRange.Top) + System.Convert.ToSingle(dShiftY),
                 System.Convert.ToSingle(pRange.Width), System.Convert.ToSingle(pRange.Height));
 
+            // シェイプに文字を設定
+            TextFrame pFrame = pShape.TextFrame;
+            Characters pChars = pFrame.Characters();
+            pChars.Text = sText;
+
+            System.Runtime.InteropServices.Marshal.ReleaseComObject(pChars);
+            System.Runtime.InteropServices.Marshal.ReleaseComObject(pFrame);
             System.Runtime.InteropServices.Marshal.ReleaseComObject(pShape);
             System.Runtime.InteropServices.Marshal.ReleaseComObject(pShapes);
             System.Runtime.InteropServices.Marshal.ReleaseComObject(pRange);
@@ -242,8 +249,19 @@ namespace ExcelIO {
         /// <param name="sChartName">チャートのシート名を指定する</param>
         public bool SetActiveChartSheet(string sChartName) {
             int nRet = _getChartSheetIndex(sChartName);
+            if (nRet <= 0) {
+                return false;
+            }
 
-            return (nRet > 0) && SetActiveChart(nRet);
+            // チャートシートはシート上のグラフではないので、ブックのチャートシートから選択する
+            Sheets pChartSheets = m_pBook.Charts;
+            Chart pChart = (Chart)pChartSheets.get_Item(nRet);
+            pChart.Activate();
+
+            System.Runtime.InteropServices.Marshal.ReleaseComObject(pChart);
+            System.Runtime.InteropServices.Marshal.ReleaseComObject(pChartSheets);
+
+            return true;
         }
 
         /// <summary>
@@ -276,6 +294,8 @@ namespace ExcelIO {
 
             int nCnt = pCharts.Count;
             if (nChartIdx > nCnt) {
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(pCharts);
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(pWs);
                 return false;
             }
 
@@ -313,6 +333,8 @@ namespace ExcelIO {
 
             int nCnt = pCharts.Count;
             if (nChartIdx > nCnt) {
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(pCharts);
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(pWs);
                 return false;
             }
 
@@ -750,8 +772,8 @@ namespace ExcelIO {
 
             Series pSeries = pSC.NewSeries();
             try {
-                pSeries.Values = sRangeX;
-                pSeries.XValues = sRangeY;
+                pSeries.Values = sRangeY;
+                pSeries.XValues = sRangeX;
                 pSeries.Name = sFormula;
             } catch (System.Exception) {
                 //ベースグラフが選択されていないのでエラーが発生するため、
@@ -956,10 +978,10 @@ namespace ExcelIO {
 
                 Series pSeries = pSC.NewSeries();
                 try {
-                    string strFormulaSD = "'" + sheetName + "'!$" + rowSX + "$" + colSX +
-          ":$" + rowEX + "$" + colEX;
-                    string strFormulaSX = "'" + sheetName + "'!$" + rowSD + "$" + colSD +
+                    string strFormulaSD = "'" + sheetName + "'!$" + rowSD + "$" + colSD +
           ":$" + rowED + "$" + colED;
+                    string strFormulaSX = "'" + sheetName + "'!$" + rowSX + "$" + colSX +
+          ":$" + rowEX + "$" + colEX;
                     string strFormula = "'" + sheetName + "'!$" + sYKeiretu + "$" + sXKeiretu;
 
                     pSeries.Formula = "=SERIES(" + strFormula + "," + strFormulaSX + "," +

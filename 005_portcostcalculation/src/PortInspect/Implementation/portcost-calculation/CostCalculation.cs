@@ -922,7 +922,7 @@ namespace Veldavio.Portinspect.Costcalculation
             List<double> checkConvList = new List<double>();
             List<double> checkEdgeList = new List<double>();
             checkConvList.Add(double.MaxValue);
-            checkEdgeList.Add(0.0d);
+            checkEdgeList.Add(startMoveProbability);
 
             bool isContinue = false;
             int searchIndex = 20;
@@ -996,8 +996,14 @@ namespace Veldavio.Portinspect.Costcalculation
 
             if (!isContinue)
             {
-                // 見つからなかった場合
-                retMoveProbability = 0.0d;
+                // 見つからなかった場合(1.0まで誤差が減り続けた場合)、最後の探索区間をさらに細かく探索する
+                retMoveProbability
+                    = GetMoveProbability(
+                            initialDamageRatio,
+                            passYearCount,
+                            inspectionDamageRatio,
+                            checkEdgeList[checkEdgeList.Count - 2],
+                            step * 0.1d);
             }
 
             return retMoveProbability;
