@@ -174,6 +174,28 @@ namespace Tests
             点が近い(new PointF(120, 0), o部品.m_a格点[1]);
             点が近い(new PointF(120, 60), o部品.m_a格点[2]);
             点が近い(new PointF(0, 60), o部品.m_a格点[3]);
+
+            // 高さ0の連続線は高さを変えずに横だけ伸びる
+            var o連続線 = oレイアウト.連続線部品を作成する(new List<PointF> { new PointF(0, 0), new PointF(10, 0), new PointF(20, 0) });
+            o連続線.リサイズする(new SizeF(5, 5), 2);
+            点が近い(new PointF(12.5f, 0), o連続線.m_a格点[1]);
+            点が近い(new PointF(25, 0), o連続線.m_a格点[2]);
+        }
+
+        [Fact]
+        public void 終点は負の方位角でも一番近い単位角度に吸着しトラッカーの最少矩形は原点を含まない()
+        {
+            var o辺 = new C幾何計算(new PointF(0, 0), new PointF(10, -12));
+            o辺.指定角度に終点を吸着させる(45);
+            Assert.Equal(-45, o辺.方位角を計算する(), 1);
+
+            var oトラッカー = new Cトラッカー();
+            using (var bmp = new Bitmap(10, 10))
+            using (Graphics grfx = 画像のGraphics(bmp))
+            {
+                oトラッカー.リサイズボックスの設定(grfx, new[] { new PointF(100, 200), new PointF(150, 220) });
+            }
+            Assert.Equal(new Rectangle(97, 197, 56, 26), oトラッカー.最少矩形を求める());
         }
 
         [Fact]
@@ -279,6 +301,32 @@ namespace Tests
         }
 
         [Fact]
+        public void テキストは空行の後の最終行もベースラインを揃え均等配置は長体率があっても枠に合う()
+        {
+            using (var bmp = new Bitmap(10, 10))
+            using (Graphics grfx = 画像のGraphics(bmp))
+            {
+                var a枠 = new List<PointF> { new PointF(0, 0), new PointF(300, 0), new PointF(300, 200), new PointF(0, 200) };
+                var oテキスト = new Cテキスト();
+                oテキスト.m_aテキストブロック.Add(new Cテキストブロック { m_oMyフォント = new CMyフォント { m_fフォントサイズ = 20 }, m_strブロック = "ab\n\ncd" });
+                oテキスト.m_aテキストブロック.Add(new Cテキストブロック { m_oMyフォント = new CMyフォント { m_fフォントサイズ = 8 }, m_strブロック = "e" });
+                oテキスト.初期設定する(a枠);
+                oテキスト.テキストを設定する(grfx);
+                C文字 d = oテキスト[3], e = oテキスト[4];
+                Assert.Equal(d.m_o矩形[0].Y + d.m_fベースライン高さ, e.m_o矩形[0].Y + e.m_fベースライン高さ, 1);
+
+                // 長体率0.5の均等配置は、倍率を掛ける前の幅と高さ(枠の2倍)いっぱいに並ぶ
+                var o均等 = new Cテキスト { m_o文字配置 = E文字配置.e均等, m_f長体率 = 0.5f, m_f平体率 = 0.5f };
+                o均等.m_aテキストブロック.Add(new Cテキストブロック { m_oMyフォント = new CMyフォント(), m_strブロック = "abc\nd\nef" });
+                o均等.初期設定する(a枠);
+                o均等.テキストを設定する(grfx);
+                RectangleF rc = o均等.最小描画矩形を取得する(grfx);
+                Assert.InRange(rc.Width, 598, 602);
+                Assert.InRange(rc.Height, 398, 402);
+            }
+        }
+
+        [Fact]
         public void 表部品は列ごとの最大幅と行ごとの最大高さに揃う()
         {
             var o表 = new C表部品();
@@ -316,6 +364,12 @@ namespace Tests
                 o表.最小描画矩形に部品を合わせる(grfx);
                 Assert.Equal(a幅[0], o表.m_a格点[1].X, 2);
                 Assert.Equal(o表.m_f最小描画高, o表.m_a格点[2].Y, 2);
+
+                // 列情報と行情報がなくてもセルの大きさで揃う
+                o表.m_a列情報.Clear();
+                o表.m_a行情報.Clear();
+                o表.各セルのサイズを調整する(grfx);
+                Assert.Equal(a幅[0], o表.m_aセル[2].m_f幅, 2);
             }
         }
 

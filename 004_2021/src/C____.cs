@@ -236,11 +236,11 @@ namespace PartsEngine
                 float f行間隔Old = m_f行間隔D;
                 if (f文字間隔 > f文字間隔core)
                 {
-                    m_f文字間隔D = C座標変換.LPtoDP(grfx, f文字間隔);
+                    m_f文字間隔D = C座標変換.LPtoDP(grfx, f文字間隔 * (m_b縦書き ? m_f平体率 : m_f長体率));
                 }
                 if (f行間隔 > f行間隔core)
                 {
-                    m_f行間隔D = C座標変換.LPtoDP(grfx, f行間隔);
+                    m_f行間隔D = C座標変換.LPtoDP(grfx, f行間隔 * f倍率X);
                 }
 
                 初期設定する(m_o矩形);
@@ -323,6 +323,7 @@ namespace PartsEngine
 			fRectW /= f倍率X;
             CMyフォント oフォント = m_aフォント[iフォントIdx];
             using (Font font = oフォント.フォントを作成する(1))
+            using (StringFormat sf = new StringFormat(StringFormat.GenericTypographic))
 			{
 				for (int i = 0; i < strテキスト.Length; i++)
 				{
@@ -356,7 +357,7 @@ namespace PartsEngine
                         }
                         else
                         {
-                            szf文字サイズ = grfx.MeasureString(o文字.m_str文字, font, new Point(0, 0), new StringFormat(StringFormat.GenericTypographic));
+                            szf文字サイズ = grfx.MeasureString(o文字.m_str文字, font, new Point(0, 0), sf);
                         }
                         szf文字サイズ.Width *= grfx.PageScale;
                         szf文字サイズ.Height *= grfx.PageScale;
@@ -418,7 +419,7 @@ namespace PartsEngine
 
         public void 最終行のベースラインを揃える()
         {
-            int iMax行 = this.GroupBy(m => m.m_i行Idx).Count() - 1;
+            int iMax行 = this.Select(m => m.m_i行Idx).DefaultIfEmpty(-1).Max();
             ベースラインを揃える(iMax行);
         }
 
@@ -595,7 +596,10 @@ namespace PartsEngine
                     gp.StartFigure();
                     gp.AddPolygon(o矩形.ToArray());
                     gp.CloseFigure();
-                    grfx.Clip = new Region(gp);
+                    using (Region rgn = new Region(gp))
+                    {
+                        grfx.Clip = rgn;
+                    }
                 }
             }
 
@@ -650,10 +654,13 @@ namespace PartsEngine
 
 				SolidBrush oブラシ = new SolidBrush(oフォント.m_o文字色);
                 文字を描画する_文字版(grfx, oフォント, oブラシ, v文字);
+                oブラシ.Dispose();
 			}
 
 			// マトリックス元に戻す
             grfx.Transform = oOldMat;
+            oOldMat.Dispose();
+            oMat.Dispose();
 
 			// クリッピング
             if (m_bクリッピング)
@@ -661,6 +668,7 @@ namespace PartsEngine
                 grfx.Clip.Dispose();
                 grfx.Clip = rgn元リージョン;
             }
+            rgn元リージョン.Dispose();
 		}
 
 		public float イタリックと標準での幅差分を求める(Graphics grfx, C文字 o文字, Font oフォント)
@@ -696,7 +704,7 @@ namespace PartsEngine
 			{
 				float fEm = oMyフォント.m_fフォントサイズ;
 
-                GraphicsPath gp = new GraphicsPath();
+                using (GraphicsPath gp = new GraphicsPath())
 				{
 					gp.StartFigure();
 					foreach (C文字 o文字 in a文字)
@@ -714,10 +722,11 @@ namespace PartsEngine
         public void 文字を描画する_文字版(Graphics grfx, CMyフォント oMyフォント, SolidBrush oブラシ, IEnumerable<C文字> a文字)
         {
 			using (Font font = oMyフォント.フォントを作成する(grfx.PageScale))
+			using (StringFormat sf = new StringFormat(StringFormat.GenericTypographic))
 			{
                 foreach (C文字 o文字 in a文字)
                 {
-                    grfx.DrawString(o文字.m_str文字, font, oブラシ, o文字.m_o矩形.Location, new StringFormat(StringFormat.GenericTypographic));
+                    grfx.DrawString(o文字.m_str文字, font, oブラシ, o文字.m_o矩形.Location, sf);
                 }
 			}
 		}

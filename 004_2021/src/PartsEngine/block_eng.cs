@@ -45,6 +45,7 @@ namespace PartsEngine
 			om.Translate( szf移動量.Width, szf移動量.Height );
 			PointF[] ptfs = this.ToArray();
 			om.TransformPoints( ptfs );
+			om.Dispose();
 			格点を設定する( ptfs );
 		}
 		public void 回転する( PointF ptf中心, float f角度 )
@@ -53,6 +54,7 @@ namespace PartsEngine
 			om.RotateAt( f角度, ptf中心 );
 			PointF[] ptfs = this.ToArray();
 			om.TransformPoints( ptfs );
+			om.Dispose();
 			格点を設定する( ptfs );
 		}
 
@@ -119,10 +121,7 @@ namespace PartsEngine
 		public override void 格点を設定する( PointF[] ptfs )
 		{
 			base.格点を設定する( ptfs );
-			if ( this.Count() != 4 )
-			{
-				this.m_bエラー = true;
-			}
+			this.m_bエラー = ( this.Count() != 4 );
 		}
 
 		public override PointF 中心点を取得する()
@@ -231,9 +230,11 @@ namespace PartsEngine
 
 		public bool ヒットテストする( PointF ptf, Graphics grfx )
 		{
-			GraphicsPath oPath = new GraphicsPath();
-			oPath.AddPolygon( this.ToArray() );
-			return oPath.IsVisible( ptf, grfx );
+			using ( GraphicsPath oPath = new GraphicsPath() )
+			{
+				oPath.AddPolygon( this.ToArray() );
+				return oPath.IsVisible( ptf, grfx );
+			}
 		}
 
 	}
@@ -299,6 +300,7 @@ namespace PartsEngine
 			om.Translate( f距離, 0 );
 			PointF[] pts = new PointF[] { ptf中心 };
 			om.TransformPoints( pts );
+			om.Dispose();
 			return pts[0];
 		}
 		public static void 回転と移動を適用する( PointF ptf中心, float f角度, ref PointF[] pts )
@@ -306,6 +308,7 @@ namespace PartsEngine
 			Matrix om = new Matrix();
 			om.RotateAt( f角度, ptf中心 );
 			om.TransformPoints( pts );
+			om.Dispose();
 		}
 
 		/// <summary>
@@ -333,9 +336,10 @@ namespace PartsEngine
 			float f辺角度 = 方位角を計算する();
 			int i単位 = (int)f指定角度;
 			int i角度 = (int)f辺角度 + ( i単位 / 2 );
-			i角度 /= i単位;
+			i角度 = (int)Math.Floor( (double)i角度 / i単位 );
 			i角度 *= i単位;
 			ptf格点2 = 回転と移動を適用する( ptf格点1, i角度, f距離 );
+			oサイズ = new SizeF( ptf格点2.X - ptf格点1.X, ptf格点2.Y - ptf格点1.Y );
 		}
 	}
 
@@ -552,7 +556,7 @@ namespace PartsEngine
 				group セル by セル.m_i列 into o列グループ
 				select new {
 					i列 = o列グループ.Key,
-					f最大セル幅 = Math.Max( o列グループ.Max( セル => セル.m_f幅 ), C座標変換.DPtoLP( grfx, this.m_a列情報[o列グループ.Key].m_f最小セル幅 ) )
+					f最大セル幅 = Math.Max( o列グループ.Max( セル => セル.m_f幅 ), C座標変換.DPtoLP( grfx, ( from 列 in m_a列情報 where 列.m_i列 == o列グループ.Key select 列.m_f最小セル幅 ).FirstOrDefault() ) )
 				};
 
 			var a行最大セルサイズ =
@@ -560,7 +564,7 @@ namespace PartsEngine
 				group セル by セル.m_i行 into o行グループ
 				select new {
 					i行 = o行グループ.Key,
-					f最大セル高さ = Math.Max( o行グループ.Max( セル => セル.m_f高 ), C座標変換.DPtoLP( grfx, this.m_a行情報[o行グループ.Key].m_f最小セル高さ ) )
+					f最大セル高さ = Math.Max( o行グループ.Max( セル => セル.m_f高 ), C座標変換.DPtoLP( grfx, ( from 行 in m_a行情報 where 行.m_i行 == o行グループ.Key select 行.m_f最小セル高さ ).FirstOrDefault() ) )
 				};
 
 			foreach ( Cセル oセル in m_aセル )

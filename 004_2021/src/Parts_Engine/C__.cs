@@ -278,8 +278,11 @@ namespace PartsEngine
         {
             Graphics grfx = e.Graphics;
 
-            grfx.FillRectangle(new SolidBrush(m_c台紙色),
-                0, 0,m_i台紙幅, m_i台紙高);
+            using (SolidBrush brush = new SolidBrush(m_c台紙色))
+            {
+                grfx.FillRectangle(brush,
+                    0, 0,m_i台紙幅, m_i台紙高);
+            }
 
             描画する(grfx);//外部関数で期待する動作条件を満たすデバイスコンテキスト用意
         }
@@ -302,8 +305,10 @@ namespace PartsEngine
 
             if (m_oレイアウト.m_b連続線作成中 && m_oレイアウト.m_a連続線作成中.Count() > 1)
             {
-                Pen oペン = new Pen(m_c連続線作成中カラー, 0);
-                grfx.DrawLines(oペン, m_oレイアウト.m_a連続線作成中.ToArray());//連続線
+                using (Pen oペン = new Pen(m_c連続線作成中カラー, 0))
+                {
+                    grfx.DrawLines(oペン, m_oレイアウト.m_a連続線作成中.ToArray());//連続線
+                }
             }
         }
 
@@ -420,8 +425,8 @@ namespace PartsEngine
             }
             else
             {
-                m_pnl台紙.AutoScrollPosition = new Point(-m_pnl台紙.AutoScrollPosition.X,
-                    -m_pnl台紙.AutoScrollPosition.Y - e.Delta);
+                スクロール位置を調整する(new Size(0, -e.Delta));//自動スクロールは未使用なので台紙のスクロール位置を動かす
+                スクロールする(m_ptスクロール位置.Y, ScrollOrientation.VerticalScroll);
             }
         }
         #endregion
@@ -554,50 +559,52 @@ namespace PartsEngine
                 return;
             }
 
-            Graphics grfx = m_pnl台紙.CreateGraphics();//キャンバス
-            デバイスコンテキストを準備する(grfx);
-            PointF ptf = マウス位置のワールド座標を取得する(grfx);
-                                                           // nondevice
-
-            if (m_oレイアウト.m_b連続線作成中)
+            using (Graphics grfx = m_pnl台紙.CreateGraphics())//キャンバス
             {
-                //右クリックで連続線作成を終了する
-                if ((Control.MouseButtons & MouseButtons.Right) == MouseButtons.Right)
+                デバイスコンテキストを準備する(grfx);
+                PointF ptf = マウス位置のワールド座標を取得する(grfx);
+                                                               // nondevice
+
+                if (m_oレイアウト.m_b連続線作成中)
                 {
-                    m_oレイアウト.m_b連続線作成中 = false;
-                    m_oレイアウト.m_a連続線作成中.Clear();
-                }
-                else
-                    m_oレイアウト.m_a連続線作成中.Add(ptf);
-
-
-                return;
-            }
-
-            //ハンドル上でクリック
-            if (m_oレイアウト.m_o選択部品 != null)
-            {
-                int iHitindex = m_oレイアウト.m_o選択部品.トラッカーハンドル上か確認する(ptf);
-                if (iHitindex != -1)
-                {
-                    if (iHitindex == 8)
+                    //右クリックで連続線作成を終了する
+                    if ((Control.MouseButtons & MouseButtons.Right) == MouseButtons.Right)
                     {
-                        m_oレイアウト.m_b回転中 = true;
-                        m_pnl台紙.Cursor = Cursors.VSplit;
+                        m_oレイアウト.m_b連続線作成中 = false;
+                        m_oレイアウト.m_a連続線作成中.Clear();
                     }
                     else
-                    {
-                        m_oレイアウト.m_bリサイズ中 = true;
-                        m_oレイアウト.m_iリサイズIdx = iHitindex;
-                        m_pnl台紙.Cursor = Cursors.PanEast;
-                    }
-                    m_oレイアウト.m_ptf移動開始点 = ptf;
+                        m_oレイアウト.m_a連続線作成中.Add(ptf);
+
+
                     return;
                 }
-            }
 
-            C部品 o部品 = ヒットテストする(grfx, ptf, true);//部品クリック
-            ヒットテスト後のマウスDown処理(grfx, o部品, ptf);
+                //ハンドル上でクリック
+                if (m_oレイアウト.m_o選択部品 != null)
+                {
+                    int iHitindex = m_oレイアウト.m_o選択部品.トラッカーハンドル上か確認する(ptf);
+                    if (iHitindex != -1)
+                    {
+                        if (iHitindex == 8)
+                        {
+                            m_oレイアウト.m_b回転中 = true;
+                            m_pnl台紙.Cursor = Cursors.VSplit;
+                        }
+                        else
+                        {
+                            m_oレイアウト.m_bリサイズ中 = true;
+                            m_oレイアウト.m_iリサイズIdx = iHitindex;
+                            m_pnl台紙.Cursor = Cursors.PanEast;
+                        }
+                        m_oレイアウト.m_ptf移動開始点 = ptf;
+                        return;
+                    }
+                }
+
+                C部品 o部品 = ヒットテストする(grfx, ptf, true);//部品クリック
+                ヒットテスト後のマウスDown処理(grfx, o部品, ptf);
+            }
         }
         #endregion
 
@@ -793,155 +800,159 @@ namespace PartsEngine
         private void OnMouseMove(object sender, MouseEventArgs e)
         {
 
-            Graphics grfx = m_pnl台紙.CreateGraphics();//キャンバス
-            デバイスコンテキストを準備する(grfx);
-            PointF ptf = マウス位置のワールド座標を取得する(grfx);
-                                                           // nondevice
-
-            if (m_oレイアウト.m_b連続線作成中)
+            using (Graphics grfx = m_pnl台紙.CreateGraphics())//キャンバス
             {
-                //作成中の最後の格点をマウス位置に置き換える
-                if (m_oレイアウト.m_a連続線作成中.Count() > 1)
+                デバイスコンテキストを準備する(grfx);
+                PointF ptf = マウス位置のワールド座標を取得する(grfx);
+                                                               // nondevice
+
+                if (m_oレイアウト.m_b連続線作成中)
                 {
-                    m_oレイアウト.m_a連続線作成中.Remove(m_oレイアウト.m_a連続線作成中.Last());
+                    //作成中の最後の格点をマウス位置に置き換える
+                    if (m_oレイアウト.m_a連続線作成中.Count() > 1)
+                    {
+                        m_oレイアウト.m_a連続線作成中.Remove(m_oレイアウト.m_a連続線作成中.Last());
+                    }
+                    m_oレイアウト.m_a連続線作成中.Add(ptf);
+                    m_pnl台紙.Invalidate();
+
+                    return;
                 }
-                m_oレイアウト.m_a連続線作成中.Add(ptf);
-                m_pnl台紙.Invalidate();
 
-                return;
-            }
-
-            if (m_oレイアウト.m_b部品ドラッグ中 || m_oレイアウト.m_bリサイズ中 || m_oレイアウト.m_b回転中)
-            {
-                m_oレイアウト.m_szf移動量 = new SizeF(
-                    ptf.X - m_oレイアウト.m_ptf移動開始点.X,
-                    ptf.Y - m_oレイアウト.m_ptf移動開始点.Y);
-
-                再描画する();
-                return;
-            }
-            else if (m_oレイアウト.m_b用紙ドラッグ中)
-            {
-                // マウス位置からスクロールバー位置を算出する(ドラッグ開始座標-終了時のマウス位置)
-                Point ptf開始位置Ｄ = m_pnl台紙.PointToClient(Cursor.Position);
-                Size sz差分 = new Size(
-                    m_pt用紙ドラッグ開始位置D.X - ptf開始位置Ｄ.X,
-                    m_pt用紙ドラッグ開始位置D.Y - ptf開始位置Ｄ.Y);
-                Point pt新位置Ｄ = m_pt用紙ドラッグ開始時のスクロール位置D + sz差分;
-
-                m_ptスクロール位置.X =
-                    Math.Min(Math.Max(m_scrl横.Minimum, pt新位置Ｄ.X), m_scrl横.Maximum);
-                m_ptスクロール位置.Y =
-                    Math.Min(Math.Max(m_scrl縦.Minimum, pt新位置Ｄ.Y), m_scrl縦.Maximum);
-
-                if (m_scrl横 != null)
-                    m_scrl横.Value = m_ptスクロール位置.X;
-                if (m_scrl縦 != null)
-                    m_scrl縦.Value = m_ptスクロール位置.Y;
-
-                固定部品のみ位置を移動させる();//固定部品のみスクロールした結果位置を変える
-
-                再描画する();
-                return;
-            }
-            else if (m_oレイアウト.m_bラバーバンド中)
-            {
-                m_oレイアウト.m_ptfラバーバンド終端 = ptf;
-                m_pnl台紙.Invalidate();
-                return;
-            }
-
-            #region マウスポインター
-            C部品 o部品 = null;
-            if (選択部品のドラッグを開始する())
-            {
-                o部品 = ヒットテストする(grfx, ptf, false);
-            }
-
-            if (o部品 == null)
-            {
-                m_pnl台紙.Cursor = Cursors.Default;
-            }
-            else if (m_pnl台紙.Cursor != m_oHoverCursor)
-            {
-                m_pnl台紙.Cursor = m_oHoverCursor;
-            }
-
-            //選択部品のハンドル上ならリサイズまたは回転のカーソル
-            if (m_oレイアウト.m_o選択部品 != null)
-            {
-                int iHitindex = m_oレイアウト.m_o選択部品.トラッカーハンドル上か確認する(ptf);
-                if (iHitindex != -1)
+                if (m_oレイアウト.m_b部品ドラッグ中 || m_oレイアウト.m_bリサイズ中 || m_oレイアウト.m_b回転中)
                 {
-                    if (iHitindex == 8)
+                    m_oレイアウト.m_szf移動量 = new SizeF(
+                        ptf.X - m_oレイアウト.m_ptf移動開始点.X,
+                        ptf.Y - m_oレイアウト.m_ptf移動開始点.Y);
+
+                    再描画する();
+                    return;
+                }
+                else if (m_oレイアウト.m_b用紙ドラッグ中)
+                {
+                    // マウス位置からスクロールバー位置を算出する(ドラッグ開始座標-終了時のマウス位置)
+                    Point ptf開始位置Ｄ = m_pnl台紙.PointToClient(Cursor.Position);
+                    Size sz差分 = new Size(
+                        m_pt用紙ドラッグ開始位置D.X - ptf開始位置Ｄ.X,
+                        m_pt用紙ドラッグ開始位置D.Y - ptf開始位置Ｄ.Y);
+                    Point pt新位置Ｄ = m_pt用紙ドラッグ開始時のスクロール位置D + sz差分;
+
+                    m_ptスクロール位置.X =
+                        Math.Min(Math.Max(m_scrl横.Minimum, pt新位置Ｄ.X), m_scrl横.Maximum);
+                    m_ptスクロール位置.Y =
+                        Math.Min(Math.Max(m_scrl縦.Minimum, pt新位置Ｄ.Y), m_scrl縦.Maximum);
+
+                    if (m_scrl横 != null)
+                        m_scrl横.Value = m_ptスクロール位置.X;
+                    if (m_scrl縦 != null)
+                        m_scrl縦.Value = m_ptスクロール位置.Y;
+
+                    固定部品のみ位置を移動させる();//固定部品のみスクロールした結果位置を変える
+
+                    再描画する();
+                    return;
+                }
+                else if (m_oレイアウト.m_bラバーバンド中)
+                {
+                    m_oレイアウト.m_ptfラバーバンド終端 = ptf;
+                    m_pnl台紙.Invalidate();
+                    return;
+                }
+
+                #region マウスポインター
+                C部品 o部品 = null;
+                if (選択部品のドラッグを開始する())
+                {
+                    o部品 = ヒットテストする(grfx, ptf, false);
+                }
+
+                if (o部品 == null)
+                {
+                    m_pnl台紙.Cursor = Cursors.Default;
+                }
+                else if (m_pnl台紙.Cursor != m_oHoverCursor)
+                {
+                    m_pnl台紙.Cursor = m_oHoverCursor;
+                }
+
+                //選択部品のハンドル上ならリサイズまたは回転のカーソル
+                if (m_oレイアウト.m_o選択部品 != null)
+                {
+                    int iHitindex = m_oレイアウト.m_o選択部品.トラッカーハンドル上か確認する(ptf);
+                    if (iHitindex != -1)
                     {
-                        m_pnl台紙.Cursor = Cursors.VSplit;
-                    }
-                    else
-                    {
-                        m_pnl台紙.Cursor = Cursors.SizeNS;
+                        if (iHitindex == 8)
+                        {
+                            m_pnl台紙.Cursor = Cursors.VSplit;
+                        }
+                        else
+                        {
+                            m_pnl台紙.Cursor = Cursors.SizeNS;
+                        }
                     }
                 }
+                #endregion
+                台紙上のMouseMove(sender,
+                    new 台紙上のMouseEventArgs(e.Button, e.Clicks, ptf.X, ptf.Y, e.Delta));
             }
-            #endregion
-            台紙上のMouseMove(sender,
-                new 台紙上のMouseEventArgs(e.Button, e.Clicks, ptf.X, ptf.Y, e.Delta));
         }
 
         public event EventHandler<台紙上のMouseEventArgs> 台紙上のMouseMove = new EventHandler<台紙上のMouseEventArgs>((o, e) => { });
 
         private void OnMouseUp(object sender, MouseEventArgs e)
         {
-            Graphics grfx = m_pnl台紙.CreateGraphics();//キャンバス
-            デバイスコンテキストを準備する(grfx);
-            PointF ptf = マウス位置のワールド座標を取得する(grfx);
-                                                           // nondevice
+            using (Graphics grfx = m_pnl台紙.CreateGraphics())//キャンバス
+            {
+                デバイスコンテキストを準備する(grfx);
+                PointF ptf = マウス位置のワールド座標を取得する(grfx);
+                                                               // nondevice
 
 
-            if (m_oレイアウト.m_b部品ドラッグ中 || m_oレイアウト.m_bリサイズ中 || m_oレイアウト.m_b回転中)
-            {
-                m_oレイアウト.m_szf移動量 = new SizeF(
-                    ptf.X - m_oレイアウト.m_ptf移動開始点.X,
-                    ptf.Y - m_oレイアウト.m_ptf移動開始点.Y);
-            }
+                if (m_oレイアウト.m_b部品ドラッグ中 || m_oレイアウト.m_bリサイズ中 || m_oレイアウト.m_b回転中)
+                {
+                    m_oレイアウト.m_szf移動量 = new SizeF(
+                        ptf.X - m_oレイアウト.m_ptf移動開始点.X,
+                        ptf.Y - m_oレイアウト.m_ptf移動開始点.Y);
+                }
 
-            if (m_oレイアウト.m_b部品ドラッグ中)
-            {
-                m_oレイアウト.m_b部品ドラッグ中 = false;
-                m_oレイアウト.移動する(grfx);
-                部品ドラッグが終了した();
-            }
-            else if (m_oレイアウト.m_b用紙ドラッグ中)
-            {
-                m_oレイアウト.m_b用紙ドラッグ中 = false;
-                Cursor.Show();
-            }
-            else if (m_oレイアウト.m_bリサイズ中)
-            {
-                m_oレイアウト.m_bリサイズ中 = false;
-                m_oレイアウト.選択部品をリサイズする(grfx);
-                部品リサイズが終了した();
-            }
-            else if (m_oレイアウト.m_b回転中)
-            {
-                m_oレイアウト.m_b回転中 = false;
-                m_oレイアウト.選択部品を回転する(grfx);
-                部品回転が終了した();
-            }
-            else if (m_oレイアウト.m_bラバーバンド中)
-            {
-                m_oレイアウト.ラバーバンドで部品を選択する(grfx, 選択対象か確認する);
-                m_oレイアウト.m_bラバーバンド中 = false;
-                m_oレイアウト.m_ptfラバーバンド始端 = new PointF();
-                m_oレイアウト.m_ptfラバーバンド終端 = new PointF();
+                if (m_oレイアウト.m_b部品ドラッグ中)
+                {
+                    m_oレイアウト.m_b部品ドラッグ中 = false;
+                    m_oレイアウト.移動する(grfx);
+                    部品ドラッグが終了した();
+                }
+                else if (m_oレイアウト.m_b用紙ドラッグ中)
+                {
+                    m_oレイアウト.m_b用紙ドラッグ中 = false;
+                    Cursor.Show();
+                }
+                else if (m_oレイアウト.m_bリサイズ中)
+                {
+                    m_oレイアウト.m_bリサイズ中 = false;
+                    m_oレイアウト.選択部品をリサイズする(grfx);
+                    部品リサイズが終了した();
+                }
+                else if (m_oレイアウト.m_b回転中)
+                {
+                    m_oレイアウト.m_b回転中 = false;
+                    m_oレイアウト.選択部品を回転する(grfx);
+                    部品回転が終了した();
+                }
+                else if (m_oレイアウト.m_bラバーバンド中)
+                {
+                    m_oレイアウト.ラバーバンドで部品を選択する(grfx, 選択対象か確認する);
+                    m_oレイアウト.m_bラバーバンド中 = false;
+                    m_oレイアウト.m_ptfラバーバンド始端 = new PointF();
+                    m_oレイアウト.m_ptfラバーバンド終端 = new PointF();
 
-                ラバーバンドによる部品選択を終了する();
+                    ラバーバンドによる部品選択を終了する();
+                }
+
+                m_oレイアウト.m_szf移動量 = new SizeF(0, 0);
+
+                m_pnl台紙.Cursor = Cursors.Default;
+                m_pnl台紙.Invalidate();
             }
-
-            m_oレイアウト.m_szf移動量 = new SizeF(0, 0);
-
-            m_pnl台紙.Cursor = Cursors.Default;
-            m_pnl台紙.Invalidate();
         }
         protected virtual void 部品ドラッグが終了した()
         { }
@@ -955,44 +966,46 @@ namespace PartsEngine
         protected virtual void OnMouseDoubleClick(object sender, MouseEventArgs e)
         {
 
-            Graphics grfx = m_pnl台紙.CreateGraphics();//キャンバス
-            デバイスコンテキストを準備する(grfx);
-            PointF ptf = マウス位置のワールド座標を取得する(grfx);
-                                                           // nondevice
-
-            if (m_oレイアウト.m_b連続線作成中)
+            using (Graphics grfx = m_pnl台紙.CreateGraphics())//キャンバス
             {
-                if (m_oレイアウト.m_a連続線作成中.Count > 1)
-                {
-                    m_oレイアウト.m_a連続線作成中.RemoveAt(m_oレイアウト.m_a連続線作成中.Count - 1);
-                }
-                連続線部品をダブルクリックで作成する();
-                m_oレイアウト.m_b連続線作成中 = false;
-                m_oレイアウト.m_a連続線作成中.Clear();
-                return;
-            }
+                デバイスコンテキストを準備する(grfx);
+                PointF ptf = マウス位置のワールド座標を取得する(grfx);
+                                                               // nondevice
 
-            C部品 oポイント部品 = ヒットテストする(grfx, ptf, false);
-            if (oポイント部品 != null)
-            {
-                if (oポイント部品 is Cテキスト部品)
+                if (m_oレイアウト.m_b連続線作成中)
                 {
-                    Cテキスト部品 oTP = (Cテキスト部品)oポイント部品;
-                    if (oTP.m_oテキスト.m_b縦書き)
+                    if (m_oレイアウト.m_a連続線作成中.Count > 1)
                     {
-                        oTP.横書きにする(grfx);
+                        m_oレイアウト.m_a連続線作成中.RemoveAt(m_oレイアウト.m_a連続線作成中.Count - 1);
+                    }
+                    連続線部品をダブルクリックで作成する();
+                    m_oレイアウト.m_b連続線作成中 = false;
+                    m_oレイアウト.m_a連続線作成中.Clear();
+                    return;
+                }
+
+                C部品 oポイント部品 = ヒットテストする(grfx, ptf, false);
+                if (oポイント部品 != null)
+                {
+                    if (oポイント部品 is Cテキスト部品)
+                    {
+                        Cテキスト部品 oTP = (Cテキスト部品)oポイント部品;
+                        if (oTP.m_oテキスト.m_b縦書き)
+                        {
+                            oTP.横書きにする(grfx);
+                        }
+                        else
+                        {
+                            oTP.縦書きにする(grfx);
+                        }
                     }
                     else
                     {
-                        oTP.縦書きにする(grfx);
+                        MessageBox.Show("部品設定ダイアログ未実装");
                     }
                 }
-                else
-                {
-                    MessageBox.Show("部品設定ダイアログ未実装");
-                }
-            }
 
+            }
         }
 
 
@@ -1075,7 +1088,7 @@ namespace PartsEngine
                     using (Graphics emfGraphics = Graphics.FromImage(oMetafile))
                     {
                         emfGraphics.FillRectangle(
-                            new SolidBrush(Color.White), 0, 0, oEmf.Width, oEmf.Height);
+                            Brushes.White, 0, 0, oEmf.Width, oEmf.Height);
 
                         emfGraphics.DrawImage(oEmf,
                             new RectangleF(0, 0,
@@ -1120,12 +1133,12 @@ namespace PartsEngine
                     using (Graphics emfGraphics = Graphics.FromImage(oMetafile))
                     {
                         emfGraphics.FillRectangle(
-                            new SolidBrush(Color.White), 0, 0, oEmf.Width, oEmf.Height);
+                            Brushes.White, 0, 0, oEmf.Width, oEmf.Height);
 
                         emfGraphics.DrawImage(oEmf,
                             new RectangleF(0, 0,
                             rtf切り出す矩形.Width, rtf切り出す矩形.Height),
-                            new RectangleF(0, 0,
+                            new RectangleF(rtf切り出す矩形.X, rtf切り出す矩形.Y,
                             rtf切り出す矩形.Width, rtf切り出す矩形.Height),
                             GraphicsUnit.Pixel);
                     }

@@ -277,6 +277,9 @@ namespace PartsEngine {
 				path.CloseFigure();
 				grfx.FillPath(brush, path);
 				grfx.DrawPath(pen, path);
+				pen.Dispose();
+				brush.Dispose();
+				path.Dispose();
 			}
 		}
         public void 部品を描画する(Graphics grfx) {
@@ -285,6 +288,7 @@ namespace PartsEngine {
         public void ルーラーを作成する() {
             float f原点位置X = 10;
             float f原点位置Y = 10;
+            int i既存部品数 = m_a部品.Count;
             RectangleF rtf = new RectangleF(f原点位置X, f原点位置Y, 100, 10);
             m_a部品.部品を作成する(e部品種類.e矩形, rtf);
             for (int i = 1; i < 100; i++) {
@@ -299,7 +303,7 @@ namespace PartsEngine {
             }
 
             PointF ptf回転中心位置 = new PointF(f原点位置X, f原点位置Y);
-            foreach (C部品 x in m_a部品) {
+            foreach (C部品 x in m_a部品.Skip(i既存部品数)) {//作成したルーラーの部品だけを回転する
                 x.回転する(ptf回転中心位置, -5);
             }
         }

@@ -111,6 +111,7 @@ namespace PartsEngine {
 			// 部品の外形を灰色で描画する
 			Pen pen = new Pen(Color.Gray, f線幅);
 			grfx.DrawPath(pen, path);
+			pen.Dispose();
             pen = new Pen(Color.Blue, 0F);
 
             SolidBrush brush薄い青 = new SolidBrush(Color.LightSteelBlue);
@@ -137,6 +138,10 @@ namespace PartsEngine {
 					: iインデックス < 8 ? brush青 : brush黄, rtf);
 				grfx.DrawEllipse(pen, rtf);
 			}
+			pen.Dispose();
+			brush薄い青.Dispose();
+			brush青.Dispose();
+			brush黄.Dispose();
 		}
 		/// <summary>
 		/// リサイズボックスが一つしか無い場合は、その一つの矩形を
@@ -147,7 +152,8 @@ namespace PartsEngine {
             Rectangle rt = new Rectangle(0,0,0,0);
 
             foreach (RectangleF rtf in this.m_aリサイズボックス) {
-                rt = Rectangle.Union(new Rectangle(new Point((int)rtf.X, (int)rtf.Y), rtf.Size.ToSize()), rt);
+                Rectangle rtボックス = new Rectangle(new Point((int)rtf.X, (int)rtf.Y), rtf.Size.ToSize());
+                rt = rt.IsEmpty ? rtボックス : Rectangle.Union(rtボックス, rt);
             }
             return rt;
 		}

@@ -103,6 +103,7 @@ namespace PartsEngine
             Matrix oMatrix = new Matrix();
             oMatrix.Translate(szf移動量.Width, szf移動量.Height);
             oMatrix.TransformPoints(a格点);
+            oMatrix.Dispose();
             var a格点新 = new List<PointF>();
             foreach (PointF pt in a格点)
             {
@@ -135,8 +136,10 @@ namespace PartsEngine
 
         public virtual bool ヒットテストする( Graphics grfx, PointF ptf)
         {
-            Pen pen = ペンを作成する();
-            return m_oトラッカー.ヒットテストする(ptf, pen, grfx);
+            using (Pen pen = ペンを作成する())
+            {
+                return m_oトラッカー.ヒットテストする(ptf, pen, grfx);
+            }
         }
 
         public int トラッカーハンドル上か確認する(PointF ptf)
@@ -207,10 +210,12 @@ namespace PartsEngine
 
         protected void ドラッグ枠線を描画するcore(Graphics grfx, List<PointF> a格点)
         {
-            Pen oペン = new Pen(Color.Gray, 0.5f);
-            if (m_o部品種類 != e部品種類.e線分)
+            using (Pen oペン = new Pen(Color.Gray, 0.5f))
             {
-                grfx.DrawPolygon(oペン, a格点.ToArray());
+                if (m_o部品種類 != e部品種類.e線分)
+                {
+                    grfx.DrawPolygon(oペン, a格点.ToArray());
+                }
             }
         }
 
@@ -305,8 +310,9 @@ namespace PartsEngine
                 }
 
                 // 回転情報からリサイズ処理に変更
-                var fRateX = (fWidth + fDragWidth) / fWidth;
-                var fRateY = (fHeight + fDragHeight) / fHeight;
+                // 幅か高さが0の向きは拡縮できないのでそのままにする
+                var fRateX = fWidth == 0 ? 1 : (fWidth + fDragWidth) / fWidth;
+                var fRateY = fHeight == 0 ? 1 : (fHeight + fDragHeight) / fHeight;
 
                 foreach ( var fPt in m_a格点)
                 {
@@ -361,6 +367,7 @@ namespace PartsEngine
                 Matrix o一時行列 = new Matrix();
                 o一時行列.RotateAt(-f方位角, pt修正対象点);
                 o一時行列.TransformPoints(aPt修正後);
+                o一時行列.Dispose();
 
                 SizeF szf修正後の移動量 = new SizeF(aPt修正後[0].X - pt修正対象点.X, aPt修正後[0].Y - pt修正対象点.Y);
 

@@ -50,6 +50,7 @@ namespace PartsEngine
                 Matrix o行列 = new Matrix();
                 o行列.RotateAt( f回転角, ptf中心 );
                 path.Transform( o行列 );
+                o行列.Dispose();
             }
 
 
@@ -59,6 +60,12 @@ namespace PartsEngine
                 grfx.FillPath( oブラシ, path );
             }
             grfx.DrawPath( oペン, path );
+            oペン.Dispose();
+            if( oブラシ != null )
+            {
+                oブラシ.Dispose();
+            }
+            path.Dispose();
 
             base.描画する( grfx, a格点 );
         }

@@ -35,6 +35,12 @@ namespace PartsEngine
                 grfx.FillPath(oブラシ, path);
             }
             grfx.DrawPath(oペン, path);
+            oペン.Dispose();
+            if (oブラシ != null)
+            {
+                oブラシ.Dispose();
+            }
+            path.Dispose();
 
             base.描画する(grfx, a格点);
         }

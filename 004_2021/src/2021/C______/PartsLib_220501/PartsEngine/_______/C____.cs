@@ -68,9 +68,11 @@ namespace PartsEngine
 
 			Pen pen = new Pen( 色矩形, 0);
 			grfx.DrawPolygon( pen, a矩形);
+			pen.Dispose();
 
 			pen = new Pen( Color.Red, 0);
 			grfx.DrawPolygon( pen, aベースライン);
+			pen.Dispose();
 		}
 	}
 }
