@@ -925,7 +925,6 @@ namespace Veldavio.Portinspect.Costcalculation
             checkEdgeList.Add(startMoveProbability);
 
             bool isContinue = false;
-            int searchIndex = 20;
 
             // 探索開始値 + step x 探索数 <= 1.0 で探索する
             for (int searchCount = 0; searchCount <= 20; searchCount++)
@@ -987,16 +986,11 @@ namespace Veldavio.Portinspect.Costcalculation
 
                 checkConvList.Add(checkConvValue);
                 checkEdgeList.Add(nextMoveProbability);
-
-                if (searchCount.Equals(searchIndex))
-                {
-                    retMoveProbability = nextMoveProbability;
-                }
             }
 
             if (!isContinue)
             {
-                // 見つからなかった場合(1.0まで誤差が減り続けた場合)、最後の探索区間をさらに細かく探索する
+                // 見つからなかった場合(探索の最後か1.0まで誤差が減り続けた場合)、最後の探索区間をさらに細かく探索する
                 retMoveProbability
                     = GetMoveProbability(
                             initialDamageRatio,
