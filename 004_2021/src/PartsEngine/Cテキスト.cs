@@ -626,7 +626,7 @@ namespace PartsEngine
             描画時の倍率を設定する(grfx, ref fX拡大率, ref fY拡大率, o矩形);
 
             C矩形 oた矩形 = new C矩形();
-			oた矩形.格点を設定する((List<PointF>)o矩形);
+			oた矩形.格点を設定する(o矩形);
 			oた矩形.指定角度へ矩形を変換する(fた角度加算);
 
             SizeF szfオフセット = oた矩形.起点までのオフセット;

@@ -64,7 +64,7 @@ namespace PartsEngine
 			Color? o文字色 = null,
 			E文字配置? o文字配置 = null)
 		{
-			m_oテキスト.m_o文字配置 = (E文字配置)(o文字配置 ?? E文字配置.e入力配置);
+			m_oテキスト.m_o文字配置 = o文字配置 ?? E文字配置.e入力配置;
 
 			m_oテキスト.初期設定する( m_a格点);
 
@@ -85,7 +85,7 @@ namespace PartsEngine
 					m_strフォント名 = strフォント名 ?? "ＭＳ Ｐゴシック",
 					m_fフォントサイズ = fサイズ,
 					m_fフォントサイズD = fサイズD,
-					m_eフォントスタイル = (FontStyle)(eフォントスタイル ?? 0)
+					m_eフォントスタイル = eフォントスタイル ?? 0
 				}
 			};
 			m_oテキスト.m_aテキストブロック.Add(block);

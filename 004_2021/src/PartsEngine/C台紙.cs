@@ -225,9 +225,9 @@ namespace PartsEngine
                 {
                     m_scrl横.LargeChange = m_i台紙幅;
                     m_scrl縦.LargeChange = m_i台紙高;
-                    m_scrl横.Maximum = (int)(m_szレイアウトD.Width + m_i台紙幅 * 2);
-                    m_scrl縦.Maximum = (int)(m_szレイアウトD.Height + m_i台紙高 * 1);
-                    m_scrl縦.Minimum = -1 * (int)m_szレイアウトD.Height;
+                    m_scrl横.Maximum = m_szレイアウトD.Width + m_i台紙幅 * 2;
+                    m_scrl縦.Maximum = m_szレイアウトD.Height + m_i台紙高 * 1;
+                    m_scrl縦.Minimum = -1 * m_szレイアウトD.Height;
                 }
             }
         }

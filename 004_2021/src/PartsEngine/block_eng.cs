@@ -360,7 +360,7 @@ namespace PartsEngine
 		/// </summary>
 		public static PointF LPtoDP( Graphics grfx, Point pt )
 		{
-			PointF ptf = new PointF( (float)pt.X, (float)pt.Y );
+			PointF ptf = new PointF( pt.X, pt.Y );
 			return LPtoDP( grfx, ptf );
 		}
 		/// <summary>
@@ -422,7 +422,7 @@ namespace PartsEngine
 		/// <returns>論理座標</returns>
 		public static PointF DPtoLP( Graphics grfx, Point pt )
 		{
-			PointF ptf = new PointF( (float)pt.X, (float)pt.Y );
+			PointF ptf = new PointF( pt.X, pt.Y );
 			return DPtoLP( grfx, ptf );
 		}
 
