@@ -57,7 +57,7 @@ namespace ExcelIO
             string orgCell = getCellAddressName(nColFrom, nRowFrom);        //시작셀 주소 지정.
             string endCell = getCellAddressName(nColTo, nRowTo);            //끝 셀 주소 지정.
 
-            Excel.Range pRange = (Excel.Range)pWorksheet.get_Range(orgCell, endCell);
+            Excel.Range pRange = pWorksheet.get_Range(orgCell, endCell);
             pRange.Copy(System.Type.Missing);
 
             System.Runtime.InteropServices.Marshal.ReleaseComObject(pRange);
@@ -82,7 +82,7 @@ namespace ExcelIO
 
             Excel.Worksheet pWorksheet = (Excel.Worksheet)m_pBook.ActiveSheet;//워크 시트 지정(인덱스)
 
-            Excel.Range pRange = (Excel.Range)pWorksheet.get_Range(szAddress);
+            Excel.Range pRange = pWorksheet.get_Range(szAddress);
             pRange.Select();
 
             pWorksheet.Paste(System.Type.Missing, System.Type.Missing);
@@ -104,7 +104,7 @@ namespace ExcelIO
 
             Excel.Worksheet pWorksheet = (Excel.Worksheet)m_pBook.ActiveSheet;//워크 시트 지정(인덱스)
 
-            Excel.Range pRange = (Excel.Range)pWorksheet.get_Range(szAddress);
+            Excel.Range pRange = pWorksheet.get_Range(szAddress);
             pRange.Select();
 
             pWorksheet.Paste(System.Type.Missing, System.Type.Missing);
@@ -122,8 +122,8 @@ namespace ExcelIO
                 return false;
             }
 
-            Excel.Range pCopyRange = (Excel.Range)m_pSheet.get_Range(sCopyRange);
-            Excel.Range pPasteRange = (Excel.Range)m_pSheet.get_Range(sPasteRange);
+            Excel.Range pCopyRange = m_pSheet.get_Range(sCopyRange);
+            Excel.Range pPasteRange = m_pSheet.get_Range(sPasteRange);
             bool bRet = true;
             try
             {
@@ -217,7 +217,7 @@ namespace ExcelIO
         public void SetCellFontSize(string sCell, int nSize)
         {
             Excel.Worksheet pWorksheet = (Excel.Worksheet)m_pBook.ActiveSheet;//워크 시트 지정(인덱스)
-            Excel.Range range = (Excel.Range)pWorksheet.get_Range(sCell);
+            Excel.Range range = pWorksheet.get_Range(sCell);
             
             Excel.Font range1 = range.Font;
             range1.Size = nSize;
@@ -248,7 +248,7 @@ namespace ExcelIO
         {
             Excel.Worksheet pWorksheet = (Excel.Worksheet)m_pBook.ActiveSheet;//워크 시트 지정(인덱스)
 
-            Excel.Range pRange = (Excel.Range)pWorksheet.get_Range(sCell);
+            Excel.Range pRange = pWorksheet.get_Range(sCell);
 
             Excel.Font pFont = pRange.Font;
 
@@ -293,7 +293,7 @@ namespace ExcelIO
 
             Excel.Worksheet pWorksheet = (Excel.Worksheet)m_pBook.ActiveSheet;//워크 시트 지정(인덱스)
 
-            Excel.Font pFont = (Excel.Font)m_pSelectRange.Font;
+            Excel.Font pFont = m_pSelectRange.Font;
             pFont.ColorIndex = getExcelColorIndex(cr);
 
             System.Runtime.InteropServices.Marshal.ReleaseComObject(pFont);
@@ -315,7 +315,7 @@ namespace ExcelIO
         {
             Excel.Worksheet pWorksheet = (Excel.Worksheet)m_pBook.ActiveSheet;//워크 시트 지정(인덱스)
 
-            Excel.Range range = (Excel.Range)pWorksheet.get_Range(sCell);
+            Excel.Range range = pWorksheet.get_Range(sCell);
 
             Excel.Interior aInterior = range.Interior;
             aInterior.ColorIndex = iColor;
@@ -357,9 +357,9 @@ namespace ExcelIO
             string szEndAddress = getCellAddressName(nColTo, nRowTo);
 
             Excel.Worksheet pWorksheet = (Excel.Worksheet)m_pBook.ActiveSheet;//워크 시트 지정(인덱스)
-            Excel.Range pRange = (Excel.Range)pWorksheet.get_Range(szStartAddress, szEndAddress);
+            Excel.Range pRange = pWorksheet.get_Range(szStartAddress, szEndAddress);
 
-            Excel.Interior pInterior = (Excel.Interior)pRange.Interior;
+            Excel.Interior pInterior = pRange.Interior;
             pInterior.ColorIndex = getExcelColorIndex(cr);
 
             System.Runtime.InteropServices.Marshal.ReleaseComObject(pInterior);
@@ -378,7 +378,7 @@ namespace ExcelIO
             }
 
             Excel.Worksheet pWorksheet = (Excel.Worksheet)m_pBook.ActiveSheet;//워크 시트 지정(인덱스)
-            Excel.Interior pInterior = (Excel.Interior)m_pSelectRange.Interior;
+            Excel.Interior pInterior = m_pSelectRange.Interior;
 
             pInterior.ColorIndex = iColor;
 
@@ -431,7 +431,7 @@ namespace ExcelIO
                                int nScript, int nUnderline, System.Drawing.Color cr)
         {
             Excel.Worksheet pWorksheet = (Excel.Worksheet)m_pBook.ActiveSheet;//워크 시트 지정(인덱스)
-            Excel.Range range = (Excel.Range)pWorksheet.get_Range(sCell, sCell);
+            Excel.Range range = pWorksheet.get_Range(sCell, sCell);
 
             if (range != null)
             {
@@ -475,7 +475,7 @@ namespace ExcelIO
                                    int nScript, int nUnderline, System.Drawing.Color cr)
         {
             Excel.Worksheet pWorksheet = (Excel.Worksheet)m_pBook.ActiveSheet;//워크 시트 지정(인덱스)
-            Excel.Range range = (Excel.Range)pWorksheet.get_Range(sCell, sCell);
+            Excel.Range range = pWorksheet.get_Range(sCell, sCell);
 
             if (range != null)
             {
@@ -523,7 +523,7 @@ namespace ExcelIO
         public void SetCellPartSuperScript(string sCell, int nStrCharNo, int nCharNum)
         {
             Excel.Worksheet pWorksheet = (Excel.Worksheet)m_pBook.ActiveSheet;//워크 시트 지정(인덱스)
-            Excel.Range range = (Excel.Range)pWorksheet.get_Range(sCell, sCell);
+            Excel.Range range = pWorksheet.get_Range(sCell, sCell);
 
             if (range != null)
             {
@@ -561,7 +561,7 @@ namespace ExcelIO
         public void SetCellPartSubScript(string sCell, int nStrCharNo, int nCharNum)
         {
             Excel.Worksheet pWorksheet = (Excel.Worksheet)m_pBook.ActiveSheet;//워크 시트 지정(인덱스)
-            Excel.Range range = (Excel.Range)pWorksheet.get_Range(sCell, sCell);
+            Excel.Range range = pWorksheet.get_Range(sCell, sCell);
 
             if (range != null)
             {
@@ -612,7 +612,7 @@ namespace ExcelIO
         public void SetCellFontStyle(string sCell, bool bItalic, bool bBold, bool bUnderLine)
         {
             Excel.Worksheet pWorksheet = (Excel.Worksheet)m_pBook.ActiveSheet;//워크 시트 지정(인덱스)
-            Excel.Range range = (Excel.Range)pWorksheet.get_Range(sCell);
+            Excel.Range range = pWorksheet.get_Range(sCell);
 
             if (range != null)
             {
@@ -653,7 +653,7 @@ namespace ExcelIO
 
             string szAddress = getCellAddressName(nCol, nRow);
 
-            Excel.Range pRange = (Excel.Range)pWorksheet.get_Range(szAddress);
+            Excel.Range pRange = pWorksheet.get_Range(szAddress);
             
             switch (nAlign)
             {
@@ -686,7 +686,7 @@ namespace ExcelIO
 
             string szAddress = getCellAddressName(nCol, nRow);
 
-            Excel.Range pRange = (Excel.Range)pWorksheet.get_Range(szAddress);
+            Excel.Range pRange = pWorksheet.get_Range(szAddress);
 
             switch (nAlign)
             {
@@ -714,7 +714,7 @@ namespace ExcelIO
 
             string szCell = GetRangeAddress(iCol, iCol, iRow, iRow);
 
-            Excel.Range pCell = (Excel.Range)pWorksheet.get_Range(szCell, Type.Missing);
+            Excel.Range pCell = pWorksheet.get_Range(szCell, Type.Missing);
             
             pCell.Formula = szFormula;
 
@@ -733,7 +733,7 @@ namespace ExcelIO
 
             string szCell = GetRangeAddress(iCol, iCol, iRow, iRow);
 
-            Excel.Range pCell = (Excel.Range)pWorksheet.get_Range(szCell, Type.Missing);
+            Excel.Range pCell = pWorksheet.get_Range(szCell, Type.Missing);
 
             string sFormula = Convert.ToString(pCell.Formula);
 
@@ -750,7 +750,7 @@ namespace ExcelIO
         /// @return< - <
         public void AddHyperLink(string orgCell, string link)
         {
-            Excel.Range pRange = (Excel.Range)m_pSheet.get_Range(orgCell, Type.Missing);
+            Excel.Range pRange = m_pSheet.get_Range(orgCell, Type.Missing);
             pRange.Select();
             m_pSheet.Hyperlinks.Add(pRange, link, Type.Missing, Type.Missing,Type.Missing);
 
@@ -774,12 +774,12 @@ namespace ExcelIO
 
         public void AddHyperLink(string orgCell, string sheetName, string cellRange, string screenTip)
         {
-            Excel.Range pRange = (Excel.Range)m_pSheet.get_Range(orgCell, Type.Missing);
+            Excel.Range pRange = m_pSheet.get_Range(orgCell, Type.Missing);
             pRange.Select();
 
             string subAddress = string.Format("'{0}'!{1}", sheetName, cellRange);
 
-            m_pSheet.Hyperlinks.Add(pRange, "", subAddress, screenTip == null ? Type.Missing : (object)screenTip, Type.Missing);
+            m_pSheet.Hyperlinks.Add(pRange, "", subAddress, screenTip == null ? Type.Missing : screenTip, Type.Missing);
 
             System.Runtime.InteropServices.Marshal.ReleaseComObject(pRange);
         }
@@ -795,12 +795,12 @@ namespace ExcelIO
         /// @return< - <
         public void AddHyperLink(string orgCell, string sheetName, string cellRange, string screenTip, string textDisplay)
         {
-            Excel.Range pRange = (Excel.Range)m_pSheet.get_Range(orgCell, Type.Missing);
+            Excel.Range pRange = m_pSheet.get_Range(orgCell, Type.Missing);
             pRange.Select();
 
             string subAddress = string.Format("'{0}'!{1}", sheetName, cellRange);
 
-            m_pSheet.Hyperlinks.Add(pRange, "", subAddress, screenTip == null ? Type.Missing : (object)screenTip, textDisplay);
+            m_pSheet.Hyperlinks.Add(pRange, "", subAddress, screenTip == null ? Type.Missing : screenTip, textDisplay);
 
             System.Runtime.InteropServices.Marshal.ReleaseComObject(pRange);
         }
@@ -816,7 +816,7 @@ namespace ExcelIO
         public void SetValidation(string sCell, int nType, string sRange)
         {
             Excel.Worksheet pWorksheet = (Excel.Worksheet)m_pBook.ActiveSheet;//워크 시트 지정(인덱스)
-            Excel.Range pRange = (Excel.Range)pWorksheet.get_Range(sCell, Type.Missing);
+            Excel.Range pRange = pWorksheet.get_Range(sCell, Type.Missing);
 
             Excel.Validation pValidation = pRange.Validation;
 
@@ -873,7 +873,7 @@ namespace ExcelIO
             string sCell = getCellAddressName(nCol, nRow);
 
             Excel.Worksheet pWorksheet = (Excel.Worksheet)m_pBook.ActiveSheet;//워크 시트 지정(인덱스)
-            Excel.Range pRange = (Excel.Range)pWorksheet.get_Range(sCell, Type.Missing);
+            Excel.Range pRange = pWorksheet.get_Range(sCell, Type.Missing);
 
             Excel.Validation pValidation = pRange.Validation;
 

@@ -402,7 +402,7 @@ namespace ExcelIO
             }
 
             Excel._Worksheet pSheet = (Excel.Worksheet)(m_pBook.ActiveSheet);
-            for (int i = (int)nFirstCol; i <= nEndCol; i++)
+            for (int i = nFirstCol; i <= nEndCol; i++)
             {
                 Excel.Range pRange = pSheet.Cells;
                 Excel.Range pCell = (Excel.Range)pRange[nRow, i];
@@ -434,7 +434,7 @@ namespace ExcelIO
             }
 
             Excel._Worksheet pSheet = (Excel.Worksheet)(m_pBook.ActiveSheet);
-            for (int i = (int)nFirstRow; i <= nEndRow; i++)
+            for (int i = nFirstRow; i <= nEndRow; i++)
             {
                 Excel.Range pRange = pSheet.Cells;
                 Excel.Range pCell = (Excel.Range)pRange[i, nCol];
@@ -515,7 +515,7 @@ namespace ExcelIO
             // 1次只能取一行，不能取列
             if (nCol == 1)
             {
-                object values1 = (object)pRange.get_Value(System.Reflection.Missing.Value);
+                object values1 = pRange.get_Value(System.Reflection.Missing.Value);
                 values = new object[1] { values1 };
             }
             else

@@ -392,7 +392,7 @@ namespace ExcelIO {
         public void ChangeChartTitle(string sTitle) {
 
             if (null != m_pChartObj) {
-                Chart pChart = (Chart)m_pChartObj.Chart;
+                Chart pChart = m_pChartObj.Chart;
                 pChart.ChartTitle.Text = sTitle;
             }
 
@@ -469,7 +469,7 @@ namespace ExcelIO {
             } else {
                 type = Microsoft.Office.Interop.Excel.XlAxisType.xlValue;
             }
-            Chart pChart = (Chart)m_pChartObj.Chart;
+            Chart pChart = m_pChartObj.Chart;
             Microsoft.Office.Interop.Excel.Axis pAxis =
                 (Microsoft.Office.Interop.Excel.Axis)pChart.Axes(type, Microsoft.Office.Interop.Excel.XlAxisGroup.xlPrimary);
             pMinVal = pAxis.MinimumScale;
@@ -510,7 +510,7 @@ namespace ExcelIO {
         public int GetChartSeriesNum() {
 
             if (null != m_pChartObj) {
-                Chart pChart = (Chart)m_pChartObj.Chart;
+                Chart pChart = m_pChartObj.Chart;
                 SeriesCollection pSC = (SeriesCollection)pChart.SeriesCollection();
                 int nCount = pSC.Count;
 
@@ -539,7 +539,7 @@ namespace ExcelIO {
                 return false;
             }
 
-            Chart pChart = (Chart)m_pChartObj.Chart;
+            Chart pChart = m_pChartObj.Chart;
             Series pSeries = (Series)pChart.SeriesCollection(nSeriesIndex);
             try {
                 pSeries.XValues = sRangeXVal;
@@ -571,7 +571,7 @@ namespace ExcelIO {
                 return false;
             }
 
-            Chart pChart = (Chart)m_pChartObj.Chart;
+            Chart pChart = m_pChartObj.Chart;
             Series pSeries = (Series)pChart.SeriesCollection(nSeriesIndex);
             try {
                 pSeries.Name = sName;
@@ -601,10 +601,10 @@ namespace ExcelIO {
                 return false;
             }
 
-            Chart pChart = (Chart)m_pChartObj.Chart;
+            Chart pChart = m_pChartObj.Chart;
             SeriesCollection pSC = (SeriesCollection)pChart.SeriesCollection();
             try {
-                Series pSeries = (Series)pSC.Item(nSeriesIndex);
+                Series pSeries = pSC.Item(nSeriesIndex);
                 pSeries.Delete();
                 bRet = true;
             } catch (System.Exception) {
@@ -617,7 +617,7 @@ namespace ExcelIO {
             if (!bRet) {
                 LegendEntries pEnt = (LegendEntries)pChart.Legend.LegendEntries();
                 try {
-                    LegendEntry pSeries = (LegendEntry)pEnt.Item(nSeriesIndex);
+                    LegendEntry pSeries = pEnt.Item(nSeriesIndex);
                     pSeries.Delete();
                     bRet = true;
                 } catch (System.Exception) {
@@ -666,7 +666,7 @@ namespace ExcelIO {
             }
 
 
-            Chart pChart = (Chart)m_pChartObj.Chart;
+            Chart pChart = m_pChartObj.Chart;
             Series pSeries = (Series)pChart.SeriesCollection(nSeriesIndex);
             try {
 
@@ -699,7 +699,7 @@ namespace ExcelIO {
                 return false;
             }
 
-            Chart pChart = (Chart)m_pChartObj.Chart;
+            Chart pChart = m_pChartObj.Chart;
             Series pSeries = (Series)pChart.SeriesCollection(nSeriesIndex);
 
             try {
@@ -767,7 +767,7 @@ namespace ExcelIO {
             string sRangeX = "='" + sheetName + "'!$" + sXRowS + "$" + sXColS + ":$" + sXRowE + "$" + sXColE;
             string sRangeY = "='" + sheetName + "'!$" + sYRowS + "$" + sYColS + ":$" + sYRowE + "$" + sYColE;
 
-            Chart pChart = (Chart)m_pChartObj.Chart;
+            Chart pChart = m_pChartObj.Chart;
             SeriesCollection pSC = (SeriesCollection)pChart.SeriesCollection();
 
             Series pSeries = pSC.NewSeries();
@@ -801,7 +801,7 @@ namespace ExcelIO {
                 return false;
             }
 
-            Chart pChart = (Chart)m_pChartObj.Chart;
+            Chart pChart = m_pChartObj.Chart;
             SeriesCollection pSC = (SeriesCollection)pChart.SeriesCollection();
 
             Series pSeries = pSC.NewSeries();
@@ -835,7 +835,7 @@ namespace ExcelIO {
                 return false;
             }
 
-            Chart pChart = (Chart)m_pChartObj.Chart;
+            Chart pChart = m_pChartObj.Chart;
             SeriesCollection pSC = (SeriesCollection)pChart.SeriesCollection();
 
             pSC.NewSeries();
@@ -878,7 +878,7 @@ namespace ExcelIO {
                 return false;
             }
 
-            Chart pChart = (Chart)m_pChartObj.Chart;
+            Chart pChart = m_pChartObj.Chart;
             SeriesCollection pSC = (SeriesCollection)pChart.SeriesCollection();
 
             pSC.NewSeries();
@@ -921,7 +921,7 @@ namespace ExcelIO {
                 return false;
             }
 
-            Chart pChart = (Chart)m_pChartObj.Chart;
+            Chart pChart = m_pChartObj.Chart;
             SeriesCollection pSC = (SeriesCollection)pChart.SeriesCollection();
 
             pSC.NewSeries();

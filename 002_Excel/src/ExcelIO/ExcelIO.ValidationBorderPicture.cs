@@ -793,8 +793,8 @@ namespace ExcelIO
       float	maxWidth			= Convert.ToSingle(pInsertPointRange.MergeArea.Width);	//領域幅
       float	maxHeight			= Convert.ToSingle(pInsertPointRange.MergeArea.Height);	//領域高さ
 
-      Excel.Shapes	pShapes	= (Excel.Shapes)pWorSheet.Shapes;
-      Excel.Shape		pShape	= (Excel.Shape)pShapes.AddPicture(
+      Excel.Shapes	pShapes	= pWorSheet.Shapes;
+      Excel.Shape		pShape	= pShapes.AddPicture(
       sFileName, 
       Microsoft.Office.Core.MsoTriState.msoFalse, 
       Microsoft.Office.Core.MsoTriState.msoTrue, 
@@ -834,7 +834,7 @@ namespace ExcelIO
         int				nShapeCount = pWorSheet.Shapes.Count;
         for (int i = 0; i < nShapeCount; i++)
         {
-          Excel.Shape pShapeChecker = (Excel.Shape)pWorSheet.Shapes.Item((i + 1));
+          Excel.Shape pShapeChecker = pWorSheet.Shapes.Item((i + 1));
           string			strCheckName = pShapeChecker.Name;
           if (strShapeName == strCheckName)
           {
@@ -846,7 +846,7 @@ namespace ExcelIO
 
             //貼り付けた画像を移動する
             int				nNewShapeCount = pWorSheet.Shapes.Count;
-            Excel.Shape pNewShapeChecker = (Excel.Shape)pWorSheet.Shapes.Item(nNewShapeCount);
+            Excel.Shape pNewShapeChecker = pWorSheet.Shapes.Item(nNewShapeCount);
             pNewShapeChecker.Select(Microsoft.Office.Core.MsoTriState.msoTrue);
 
             pNewShapeChecker.Left = insertPointX + ((float)dblOffsetX / 2);

@@ -348,7 +348,7 @@ namespace ExcelIO
 
 			if( pPageBreaks.Count >= nPage )
 			{
-				HPageBreak hPageBreak = (HPageBreak)pPageBreaks.get_Item(nPage);
+				HPageBreak hPageBreak = pPageBreaks.get_Item(nPage);
 				nRowEnd = hPageBreak.Location.Row;
 				Marshal.ReleaseComObject(hPageBreak);
 			}
@@ -560,14 +560,14 @@ namespace ExcelIO
 
 		public void PrintOutSheet(string sPrinter)
 		{
-			m_pSheet.PrintOut(Type.Missing, Type.Missing, (object)1, Type.Missing, (object)sPrinter, Type.Missing, (object)true, Type.Missing);
+			m_pSheet.PrintOut(Type.Missing, Type.Missing, 1, Type.Missing, sPrinter, Type.Missing, true, Type.Missing);
 		}
 
 		public void PrintOutBook(string sPrinter, string sFileName, int collateNum)
 		{
 			try
 			{
-				m_pBook.PrintOut(Type.Missing, Type.Missing, (object)collateNum, (object)false, (object)sPrinter, (object)true, (object)true, (object)sFileName);
+				m_pBook.PrintOut(Type.Missing, Type.Missing, collateNum, false, sPrinter, true, true, sFileName);
 			}
 			catch
 			{
@@ -872,7 +872,7 @@ namespace ExcelIO
 			{
 				String pszAddress = this.getCellAddressName(nSearchCol, nSearchRow);
 
-				Range m_pCurCell = (Range)pSheetTemp.get_Range(pszAddress, Type.Missing);
+				Range m_pCurCell = pSheetTemp.get_Range(pszAddress, Type.Missing);
 				if(!string.IsNullOrEmpty(m_pCurCell.Text.ToString()))
 				{
 					Marshal.ReleaseComObject(m_pCurCell);
