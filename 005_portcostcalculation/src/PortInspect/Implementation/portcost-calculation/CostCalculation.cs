@@ -714,7 +714,7 @@ namespace Veldavio.Portinspect.Costcalculation
             }
             else if (damageRatioConvertType == DamageRatioConvertType.Middle)
             {
-                int index = Convert.ToInt32(Math.Ceiling((double)levelSepCount / 2.00)) - 1;
+                int index = Convert.ToInt32(Math.Ceiling(levelSepCount / 2.00)) - 1;
 
                 ratioEx.Level_d_Ratios[index] = inspectionDamageRatio.Level_d;
                 ratioEx.Level_c_Ratios[index] = inspectionDamageRatio.Level_c;
@@ -723,10 +723,10 @@ namespace Veldavio.Portinspect.Costcalculation
             }
             else
             {
-                double dRatio = inspectionDamageRatio.Level_d / (double)levelSepCount;
-                double cRatio = inspectionDamageRatio.Level_c / (double)levelSepCount;
-                double bRatio = inspectionDamageRatio.Level_b / (double)levelSepCount;
-                double aRatio = inspectionDamageRatio.Level_a / (double)levelSepCount;
+                double dRatio = inspectionDamageRatio.Level_d / levelSepCount;
+                double cRatio = inspectionDamageRatio.Level_c / levelSepCount;
+                double bRatio = inspectionDamageRatio.Level_b / levelSepCount;
+                double aRatio = inspectionDamageRatio.Level_a / levelSepCount;
 
                 for (int i = 0; i < levelSepCount; i++)
                 {
@@ -895,7 +895,7 @@ namespace Veldavio.Portinspect.Costcalculation
             return GetMoveProbability(initialDamageRatio, passYearCount, inspectionDamageRatio, 0.0d, 0.1d);
         }
         /// <summary>
-        /// 再起探索
+        /// 再帰探索
         /// </summary>
         /// <param name="initialDamageRatio">初期劣化割合 DamageRatio</param>
         /// <param name="passYearCount">建設年度から点検年度までの経過年</param>
@@ -915,7 +915,7 @@ namespace Veldavio.Portinspect.Costcalculation
 
             if (step < minErrorSum)
             {
-                // stepがminErrorSumを下回った場合、これ以上再起しても結果が変わらないので探索開始値で終了
+                // stepがminErrorSumを下回った場合、これ以上再帰しても結果が変わらないので探索開始値で終了
                 return startMoveProbability;
             }
 
@@ -930,7 +930,7 @@ namespace Veldavio.Portinspect.Costcalculation
             for (int searchCount = 0; searchCount <= 20; searchCount++)
             {
                 double nextMoveProbability
-                    = startMoveProbability + (double)searchCount * step;
+                    = startMoveProbability + searchCount * step;
 
                 if (nextMoveProbability > 1.0 + minErrorSum)
                 {
