@@ -40,8 +40,7 @@ namespace Fennorio.ImageMetadata
         }
         public DateTime? getImageDateTime()
         {
-            DateTime? dt;
-            dt = null;
+            DateTime? dt = null;
             if (this.ImageDateString != null)
             {
                 try
@@ -124,7 +123,7 @@ namespace Fennorio.ImageMetadata
         {
             List <String> msgs = new List<String>();
             msgs.Add("イメージが取得された日時:" + this.ImageDateString);
-            msgs.Add("EXIF の GPS 情報が有効か:" + (this.IsValid == true ? "有効" : "無効"));
+            msgs.Add("EXIF の GPS 情報が有効か:" + (this.IsValid ? "有効" : "無効"));
 
             msgs.Add("EXIF の GPS 情報における「緯度の進行方向 」:" + this.LatitudeRef);
             msgs.Add("EXIF の GPS 情報における「緯度」:" + this.Latitude);
@@ -172,7 +171,6 @@ namespace Fennorio.ImageMetadata
         {
             if (obj == null) return null;
             var longArray = new ulong[] { (ulong)obj };
-            if (longArray == null) return null;
             return longArray.Select(x => splitLongAndDivide(x)).ToArray();
         }
 
@@ -181,7 +179,7 @@ namespace Fennorio.ImageMetadata
             byte[] datas = BitConverter.GetBytes(number);
             int numerator = BitConverter.ToInt32(datas, 0);
             int denominator = BitConverter.ToInt32(datas, 4);
-            return (double)numerator / (double)denominator;
+            return (double)numerator / denominator;
         }
     }
 }
