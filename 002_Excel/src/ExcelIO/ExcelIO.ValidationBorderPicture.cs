@@ -373,13 +373,13 @@ namespace ExcelIO
       }
 
       //使用中のシート
-      Excel.Worksheet pWorSheet = (Excel.Worksheet)(m_pBook.ActiveSheet);
+      Excel.Worksheet pWorksheet = (Excel.Worksheet)(m_pBook.ActiveSheet);
 
       //アドレス指定
       String		stCell		= getCellAddressName(nStartCol, nStartRow);
       String		edCell		= getCellAddressName(nEndCol, nEndRow);
 
-      Excel.Range pRange = pWorSheet.get_Range(stCell, edCell);
+      Excel.Range pRange = pWorksheet.get_Range(stCell, edCell);
 
       Excel.Border border = null;
 
@@ -412,7 +412,7 @@ namespace ExcelIO
 
       //割当を解除
       System.Runtime.InteropServices.Marshal.ReleaseComObject(pRange);
-      System.Runtime.InteropServices.Marshal.ReleaseComObject(pWorSheet);
+      System.Runtime.InteropServices.Marshal.ReleaseComObject(pWorksheet);
     }
 
 
@@ -455,13 +455,13 @@ namespace ExcelIO
     //***************************************************************************
     public void DrawBorderLine(int nStartCol, int nStartRow, int nEndCol, int nEndRow, int lineStyle, int lineThin, Color cr, int border)
     {
-      Excel.Worksheet pWorSheet = (Excel.Worksheet)(m_pBook.ActiveSheet);
+      Excel.Worksheet pWorksheet = (Excel.Worksheet)(m_pBook.ActiveSheet);
 
       //アドレス指定
       String stCell = getCellAddressName(nStartCol, nStartRow);
       String edCell = getCellAddressName(nEndCol, nEndRow);
 
-      Excel.Range pRange = pWorSheet.get_Range(stCell, edCell);
+      Excel.Range pRange = pWorksheet.get_Range(stCell, edCell);
 
 
       if (border == 9)		//外周
@@ -482,7 +482,7 @@ namespace ExcelIO
 
       //割当を解除
       System.Runtime.InteropServices.Marshal.ReleaseComObject(pRange);
-      System.Runtime.InteropServices.Marshal.ReleaseComObject(pWorSheet);
+      System.Runtime.InteropServices.Marshal.ReleaseComObject(pWorksheet);
     }
 
     //***************************************************************************
@@ -497,8 +497,8 @@ namespace ExcelIO
         return false;
       }
 
-      Excel.Worksheet pWorSheet = (Excel.Worksheet)(m_pBook.ActiveSheet);
-      Excel.Range pRange = pWorSheet.get_Range(sCell);
+      Excel.Worksheet pWorksheet = (Excel.Worksheet)(m_pBook.ActiveSheet);
+      Excel.Range pRange = pWorksheet.get_Range(sCell);
 
       float			insertPointX	= Convert.ToSingle(pRange.MergeArea.Left);							//挿入位置
       float			insertPointY	= Convert.ToSingle(pRange.MergeArea.Top);							//挿入位置
@@ -541,7 +541,7 @@ namespace ExcelIO
         insertPointY += (Convert.ToSingle(pRange.MergeArea.Height) - sizeHeight) / 2;
       }
 
-      Excel.Shapes pShapes = pWorSheet.Shapes;
+      Excel.Shapes pShapes = pWorksheet.Shapes;
       Excel.Shape pShape = pShapes.AddPicture(sFileName, MsoTriState.msoFalse, MsoTriState.msoTrue,
                                               insertPointX + Convert.ToSingle(dMargin),
                                               insertPointY + Convert.ToSingle(dMargin),
@@ -552,7 +552,7 @@ namespace ExcelIO
       System.Runtime.InteropServices.Marshal.ReleaseComObject(pShape);
       System.Runtime.InteropServices.Marshal.ReleaseComObject(pShapes);
       System.Runtime.InteropServices.Marshal.ReleaseComObject(pRange);
-      System.Runtime.InteropServices.Marshal.ReleaseComObject(pWorSheet);
+      System.Runtime.InteropServices.Marshal.ReleaseComObject(pWorksheet);
 
       return true;
     }
@@ -569,8 +569,8 @@ namespace ExcelIO
         return false;
       }
 
-      Excel.Worksheet pWorSheet = (Excel.Worksheet)(m_pBook.ActiveSheet);
-      Excel.Range	pRange = pWorSheet.get_Range(sCell);
+      Excel.Worksheet pWorksheet = (Excel.Worksheet)(m_pBook.ActiveSheet);
+      Excel.Range	pRange = pWorksheet.get_Range(sCell);
 
       float			sizeHeight = 0.0f;
       float			sizeWidth = 0.0f;
@@ -612,7 +612,7 @@ namespace ExcelIO
         insertPointY += (maxWidth - sizeHeight) / 2;
       }
 
-      Excel.Shapes pShapes = pWorSheet.Shapes;
+      Excel.Shapes pShapes = pWorksheet.Shapes;
       Excel.Shape pShape = pShapes.AddPicture(sFileName, MsoTriState.msoFalse, MsoTriState.msoTrue, insertPointX, insertPointY,
                 sizeWidth, sizeHeight);
       pShape.LockAspectRatio = MsoTriState.msoTrue;
@@ -621,7 +621,7 @@ namespace ExcelIO
       System.Runtime.InteropServices.Marshal.ReleaseComObject(pShape);
       System.Runtime.InteropServices.Marshal.ReleaseComObject(pShapes);
       System.Runtime.InteropServices.Marshal.ReleaseComObject(pRange);
-      System.Runtime.InteropServices.Marshal.ReleaseComObject(pWorSheet);
+      System.Runtime.InteropServices.Marshal.ReleaseComObject(pWorksheet);
 
       return true;
     }
@@ -634,8 +634,8 @@ namespace ExcelIO
         return false;
       }
 
-      Excel.Worksheet pWorSheet = (Excel.Worksheet)(m_pBook.ActiveSheet);
-      Excel.Range	pRange = pWorSheet.get_Range(sCellLT,sCellRB);
+      Excel.Worksheet pWorksheet = (Excel.Worksheet)(m_pBook.ActiveSheet);
+      Excel.Range	pRange = pWorksheet.get_Range(sCellLT,sCellRB);
 
       float			sizeHeight = 0.0f;
       float			sizeWidth = 0.0f;
@@ -675,7 +675,7 @@ namespace ExcelIO
         insertPointY += (Convert.ToSingle(pRange.MergeArea.Height) - sizeHeight) / 2;
       }
 
-      Excel.Shapes pShapes = pWorSheet.Shapes;
+      Excel.Shapes pShapes = pWorksheet.Shapes;
       Excel.Shape pShape = pShapes.AddPicture(sFileName, MsoTriState.msoFalse, MsoTriState.msoTrue,
                                               insertPointX + Convert.ToSingle(dMargin),
                                               insertPointY + Convert.ToSingle(dMargin),
@@ -687,7 +687,7 @@ namespace ExcelIO
       System.Runtime.InteropServices.Marshal.ReleaseComObject(pShape);
       System.Runtime.InteropServices.Marshal.ReleaseComObject(pShapes);
       System.Runtime.InteropServices.Marshal.ReleaseComObject(pRange);
-      System.Runtime.InteropServices.Marshal.ReleaseComObject(pWorSheet);
+      System.Runtime.InteropServices.Marshal.ReleaseComObject(pWorksheet);
 
       return true;
     }
@@ -776,8 +776,8 @@ namespace ExcelIO
         return false;
       }
 
-      Excel.Worksheet pWorSheet  = (Excel.Worksheet)(m_pBook.ActiveSheet);
-      Excel.Range pInsertPointRange = pWorSheet.get_Range(sCell);		//挿入位置を含むセル
+      Excel.Worksheet pWorksheet  = (Excel.Worksheet)(m_pBook.ActiveSheet);
+      Excel.Range pInsertPointRange = pWorksheet.get_Range(sCell);		//挿入位置を含むセル
 
       float		sizeHeight	= 0.0f;
       float		sizeWidth		= 0.0f;
@@ -793,7 +793,7 @@ namespace ExcelIO
       float	maxWidth			= Convert.ToSingle(pInsertPointRange.MergeArea.Width);	//領域幅
       float	maxHeight			= Convert.ToSingle(pInsertPointRange.MergeArea.Height);	//領域高さ
 
-      Excel.Shapes	pShapes	= pWorSheet.Shapes;
+      Excel.Shapes	pShapes	= pWorksheet.Shapes;
       Excel.Shape		pShape	= pShapes.AddPicture(
       sFileName, 
       Microsoft.Office.Core.MsoTriState.msoFalse, 
@@ -831,10 +831,10 @@ namespace ExcelIO
       if (bCompress == true)
       {
         string		strShapeName = pShape.Name;
-        int				nShapeCount = pWorSheet.Shapes.Count;
+        int				nShapeCount = pWorksheet.Shapes.Count;
         for (int i = 0; i < nShapeCount; i++)
         {
-          Excel.Shape pShapeChecker = pWorSheet.Shapes.Item((i + 1));
+          Excel.Shape pShapeChecker = pWorksheet.Shapes.Item((i + 1));
           string			strCheckName = pShapeChecker.Name;
           if (strShapeName == strCheckName)
           {
@@ -842,11 +842,11 @@ namespace ExcelIO
             pShapeChecker.Left = 5;
             pShapeChecker.Top = 5;
             pShapeChecker.Cut();
-            pWorSheet.PasteSpecial("図 (JPEG)", Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse, Type.Missing,Type.Missing,Type.Missing,Type.Missing);
+            pWorksheet.PasteSpecial("図 (JPEG)", Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse, Type.Missing,Type.Missing,Type.Missing,Type.Missing);
 
             //貼り付けた画像を移動する
-            int				nNewShapeCount = pWorSheet.Shapes.Count;
-            Excel.Shape pNewShapeChecker = pWorSheet.Shapes.Item(nNewShapeCount);
+            int				nNewShapeCount = pWorksheet.Shapes.Count;
+            Excel.Shape pNewShapeChecker = pWorksheet.Shapes.Item(nNewShapeCount);
             pNewShapeChecker.Select(Microsoft.Office.Core.MsoTriState.msoTrue);
 
             pNewShapeChecker.Left = insertPointX + ((float)dblOffsetX / 2);
@@ -868,7 +868,7 @@ namespace ExcelIO
       System.Runtime.InteropServices.Marshal.ReleaseComObject(pShape);
       System.Runtime.InteropServices.Marshal.ReleaseComObject(pShapes);
       System.Runtime.InteropServices.Marshal.ReleaseComObject(pInsertPointRange);
-      System.Runtime.InteropServices.Marshal.ReleaseComObject(pWorSheet);
+      System.Runtime.InteropServices.Marshal.ReleaseComObject(pWorksheet);
 
       return true;
     }
@@ -877,13 +877,13 @@ namespace ExcelIO
     //指定名のテキストボックスに文字列を設定
     private bool SetTextToTextBox(string sShapeName, string sText)
     {
-      Excel.Worksheet pWorSheet = (Excel.Worksheet)m_pBook.ActiveSheet;
-      Excel.TextBox pTextBox = (Excel.TextBox)pWorSheet.TextBoxes(sShapeName);
+      Excel.Worksheet pWorksheet = (Excel.Worksheet)m_pBook.ActiveSheet;
+      Excel.TextBox pTextBox = (Excel.TextBox)pWorksheet.TextBoxes(sShapeName);
 
       pTextBox.Text = sText;
 
       System.Runtime.InteropServices.Marshal.ReleaseComObject(pTextBox);
-      System.Runtime.InteropServices.Marshal.ReleaseComObject(pWorSheet);
+      System.Runtime.InteropServices.Marshal.ReleaseComObject(pWorksheet);
 
       return true;
     }

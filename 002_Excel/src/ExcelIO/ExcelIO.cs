@@ -733,11 +733,11 @@ namespace ExcelIO
 				Sheets pSheets = pWorkbook.Worksheets;
 				// Excel_sheet
 				Worksheet pSheetTemp = (Worksheet)pSheets.get_Item(1);
-				Range m_pCurCell = (Range)pSheetTemp.Cells[1, nCol];
-				string pszAddress = m_pCurCell.get_Address(1, nCol, XlReferenceStyle.xlA1, Type.Missing, Type.Missing);
+				Range pCurCell = (Range)pSheetTemp.Cells[1, nCol];
+				string pszAddress = pCurCell.get_Address(1, nCol, XlReferenceStyle.xlA1, Type.Missing, Type.Missing);
 				sCol = pszAddress.Substring(1, pszAddress.IndexOf("1") - 2);
 
-				Marshal.ReleaseComObject(m_pCurCell);
+				Marshal.ReleaseComObject(pCurCell);
 				Marshal.ReleaseComObject(pSheetTemp);
 				Marshal.ReleaseComObject(pSheets);
 				Marshal.ReleaseComObject(pWorkbook);
@@ -872,14 +872,14 @@ namespace ExcelIO
 			{
 				String pszAddress = this.getCellAddressName(nSearchCol, nSearchRow);
 
-				Range m_pCurCell = pSheetTemp.get_Range(pszAddress, Type.Missing);
-				if(!string.IsNullOrEmpty(m_pCurCell.Text.ToString()))
+				Range pCurCell = pSheetTemp.get_Range(pszAddress, Type.Missing);
+				if(!string.IsNullOrEmpty(pCurCell.Text.ToString()))
 				{
-					Marshal.ReleaseComObject(m_pCurCell);
+					Marshal.ReleaseComObject(pCurCell);
 					Marshal.ReleaseComObject(pSheetTemp);
 					return nSearchRow;
 				}
-				Marshal.ReleaseComObject(m_pCurCell);
+				Marshal.ReleaseComObject(pCurCell);
 				//+++++++++++++++++++++++++++++++++++++++
 				// 1行カウントアップ
 				//+++++++++++++++++++++++++++++++++++++++
